@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Idle state. All of its hooks are empty, so it does nothing on enter, exit or each frame.
+/// </summary>
+public class BehaviourState_Idle : FSM_BehaviourState {
+
+	public BehaviourState_Idle(GameObject oj):base(oj){
+	}
+	public override void onEnter ()
+	{
+	}
+	
+	public override void onExit ()
+	{
+	}
+	
+	public override void reason ()
+	{
+	}
+	
+	public override void update ()
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class MonoInstance<T>:MonoBehaviour where T:MonoInstance<T>{
+	public static T instance;
+	public void Awake(){
+		// The first instance to wake wins. Later duplicates only log a warning and do not replace
+		// it.
+		if(instance != null && instance!=this){
+			Debug.LogWarning(instance.name + " instance should be singleton!");
+			return;
+		}
+		instance = (T)this;
+	}
+
+	public void OnDestroy(){
+		instance = null;
+	}
+}
