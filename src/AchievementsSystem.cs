@@ -80,34 +80,34 @@ public class AchievementsSystem
 		{
 			if(isQuickFire)
 			{
-				if(GameData.statistics[(int)StatisticsTpye.WinQuickWin]>=5)
+				if(GameData.statistics[(int)StatisticsType.WIN_COUNT_QUICK_GAME]>=5)
 				{
 					obtainAchievement(AchievementsType.Achievement01);
 				}
-				if(GameData.statistics[(int)StatisticsTpye.WinQuickWin]>=50)
+				if(GameData.statistics[(int)StatisticsType.WIN_COUNT_QUICK_GAME]>=50)
 				{
 					obtainAchievement(AchievementsType.Achievement02);
 				}
-				if(GameData.statistics[(int)StatisticsTpye.WinQuickWin]>=100)
+				if(GameData.statistics[(int)StatisticsType.WIN_COUNT_QUICK_GAME]>=100)
 				{
 					obtainAchievement(AchievementsType.Achievement03);
 				}
 			}
 			else
 			{
-				if(GameData.statistics[(int)StatisticsTpye.WinChampionWin]>=5)
+				if(GameData.statistics[(int)StatisticsType.WIN_COUNT_CHAMPIONSHIPS]>=5)
 				{
 					obtainAchievement(AchievementsType.Achievement04);
 				}
-				if(GameData.statistics[(int)StatisticsTpye.WinChampionWin]>=10)
+				if(GameData.statistics[(int)StatisticsType.WIN_COUNT_CHAMPIONSHIPS]>=10)
 				{
 					obtainAchievement(AchievementsType.Achievement05);
 				}
-				if(GameData.statistics[(int)StatisticsTpye.WinChampionWin]>=50)
+				if(GameData.statistics[(int)StatisticsType.WIN_COUNT_CHAMPIONSHIPS]>=50)
 				{
 					obtainAchievement(AchievementsType.Achievement06);
 				}
-				if(GameData.statistics[(int)StatisticsTpye.WinChampionWin]>=100)
+				if(GameData.statistics[(int)StatisticsType.WIN_COUNT_CHAMPIONSHIPS]>=100)
 				{
 					obtainAchievement(AchievementsType.Achievement07);
 				}
@@ -120,22 +120,22 @@ public class AchievementsSystem
 		/// </summary>
 		public static void onGetChampion()
 		{
-			if(GameData.statistics[(int)StatisticsTpye.GetBowl]>=1)
+			if(GameData.statistics[(int)StatisticsType.CHAMPION_COUNT]>=1)
 			{
 				obtainAchievement(AchievementsType.Achievement08);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.GetBowl]>=5)
+			if(GameData.statistics[(int)StatisticsType.CHAMPION_COUNT]>=5)
 			{
 				obtainAchievement(AchievementsType.Achievement09);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.GetBowl]>=10)
+			if(GameData.statistics[(int)StatisticsType.CHAMPION_COUNT]>=10)
 			{
 				obtainAchievement(AchievementsType.Achievement10);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.GetBowl]>=50)
+			if(GameData.statistics[(int)StatisticsType.CHAMPION_COUNT]>=50)
 			{
 				obtainAchievement(AchievementsType.Achievement11);
 			}
@@ -147,22 +147,22 @@ public class AchievementsSystem
 		/// </summary>
 		public static void onGetCoins(int count)
 		{
-			if(GameData.statistics[(int)StatisticsTpye.CoinsCount]>=10000)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_COINS]>=10000)
 			{
 				obtainAchievement(AchievementsType.Achievement13);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.CoinsCount]>=50000)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_COINS]>=50000)
 			{
 				obtainAchievement(AchievementsType.Achievement14);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.CoinsCount]>=100000)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_COINS]>=100000)
 			{
 				obtainAchievement(AchievementsType.Achievement15);
 			}
 
-			if(GameData.statistics[(int)StatisticsTpye.CoinsCount]>=1000000)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_COINS]>=1000000)
 			{
 				obtainAchievement(AchievementsType.Achievement16);
 			}
@@ -217,12 +217,12 @@ public class AchievementsSystem
 		/// </summary>
 		public static void onRunYardUpdate(int yard)
 		{
-			if(GameData.statistics[(int)StatisticsTpye.YardsCount]>=10000)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_RUN_YARDS]>=10000)
 			{
 				obtainAchievement(AchievementsType.Achievement23);
 			}
 
-			if(GameData.statistics[(int)StatisticsTpye.YardsCount]>=1000000)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_RUN_YARDS]>=1000000)
 			{
 				obtainAchievement(AchievementsType.Achievement24);
 			}
@@ -230,12 +230,12 @@ public class AchievementsSystem
 
 		public static void onJuke()
 		{
-			if(GameData.statistics[(int)StatisticsTpye.Juke]>=100)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_JUKE]>=100)
 			{
 				obtainAchievement(AchievementsType.Achievement25);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.Juke]>=500)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_JUKE]>=500)
 			{
 				obtainAchievement(AchievementsType.Achievement26);
 			}
@@ -243,12 +243,12 @@ public class AchievementsSystem
 
 		public static void onSpin()
 		{
-			if(GameData.statistics[(int)StatisticsTpye.Spin]>=100)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_SPIN]>=100)
 			{
 				obtainAchievement(AchievementsType.Achievement27);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.Spin]>=500)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_SPIN]>=500)
 			{
 				obtainAchievement(AchievementsType.Achievement28);
 			}
@@ -256,12 +256,12 @@ public class AchievementsSystem
 
 		public static void onPass()
 		{
-			if(GameData.statistics[(int)StatisticsTpye.Pass]>=100)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_PASS]>=100)
 			{
 				obtainAchievement(AchievementsType.Achievement29);
 			}
 			
-			if(GameData.statistics[(int)StatisticsTpye.Pass]>=500)
+			if(GameData.statistics[(int)StatisticsType.TOTAL_PASS]>=500)
 			{
 				obtainAchievement(AchievementsType.Achievement30);
 			}

@@ -66,7 +66,7 @@ public class BallState : MonoInstance < BallState > {
 			revertFromNoCollision();
 		}
 		
-		if (!hasOffGround && !hasSendMessage && Stadium.getInstance().gameStep != GameStep.NOT_PLAY) {
+		if (!hasOffGround && !hasSendMessage) {
 
 			if (this.rigidbody.position.y > 0) {
 				underGroudStartTime = Time.time;
@@ -131,7 +131,7 @@ public class BallState : MonoInstance < BallState > {
 	public void onGoal() {
 		if (hasSendMessage) return;
 		
-		if(Stadium.getInstance().offensiveType == OffensiveType.FIELD_GOAL && Stadium.getInstance().gameStep != GameStep.NOT_PLAY){
+		if(Stadium.getInstance().offensiveType == OffensiveType.FIELD_GOAL){
 			MessageDispatcher.broadcastMessage(null, MessageSendTarget.ALL, MessageType.MSG_GOAL);
 		}
 		
@@ -141,7 +141,7 @@ public class BallState : MonoInstance < BallState > {
 	public void onOutBoundryEnter() {
 		if (hasSendMessage) return;
 		
-		if(Stadium.getInstance().offensiveType == OffensiveType.FIELD_GOAL && Stadium.getInstance().gameStep != GameStep.NOT_PLAY){
+		if(Stadium.getInstance().offensiveType == OffensiveType.FIELD_GOAL){
 			MessageDispatcher.broadcastMessage(null, MessageSendTarget.ALL, MessageType.MSG_NO_GOAL);
 		}else{
 			MessageDispatcher.broadcastMessage(null, MessageSendTarget.ALL, MessageType.MSG_BALL_OUT_BOUNDRY);

@@ -34,7 +34,7 @@ public class BlockedRole : BaseRole
 		float toRunTime = 1f;
 		// On kick-offs and interceptions the break-free delay is random within the parameter
 		// range; otherwise it depends on whether the ball holder can still pass.
-		if (Stadium.getInstance().gameStep == GameStep.GAME_START|| Stadium.getInstance().gameStep == GameStep.INTERCEPTION) {
+		if (Stadium.getInstance().gameStep == GameStep.KICK_OFF|| Stadium.getInstance().gameStep == GameStep.INTERCEPTION) {
 			Vector2 timeRandomRange = player.getParameter().d_kickoff_getRidOfTime;
 			toRunTime = Random.Range(timeRandomRange.x, timeRandomRange.y);
 		} else if (player.getBallHolder().canPass()) {
@@ -93,7 +93,7 @@ public class BlockedRole : BaseRole
 			bool goTackle = false;
 			// In a normal play the player only breaks free once the RB has received the ball; in
 			// every other case he always goes.
-			if (Stadium.getInstance().gameStep == GameStep.NORMAL && Stadium.getInstance().offensiveType == OffensiveType.NORMAL) {
+			if (Stadium.getInstance().gameStep == GameStep.NORMAL && Stadium.getInstance().offensiveType == OffensiveType.RUN) {
 				if (player.team.hasRbReceviedBall()) {
 					goTackle = true;
 				} else {

@@ -1,15 +1,5 @@
   using UnityEngine;
 
-public enum CameraState
-{
-    FOLLOW_PLAYER,
-    FOLLOW_BALL,
-    FULL_VIEW,
-    BALL_OUT_BOUNDRY_SMOOTH_STOP,
-    PASS_USER_DEFENSIVE_FULLVIEW,
-    LOOK_BALL
-}
-
 /// <summary>
 /// Singleton camera rig for a match. This transform is the rig root; childCamera is offset locally
 /// for tilt and shake, and CameraFlyFollow takes over the root while the ball is in flight.
@@ -182,7 +172,7 @@ public class CameraController : MonoInstance<CameraController>
             case CameraState.FULL_VIEW:
                 // The view faces +Z (yaw 0) when the blue team attacks toward -Z, and is turned
                 // 180 degrees otherwise.
-                if ((int)Stadium.getInstance().blueTeam.attackDirection == (int)Direction.NEG_Z)
+                if ((int)Stadium.getInstance().blueTeam.attackDirection == (int)AttackDirection.BACK)
                 {
                     transform.eulerAngles = new Vector3(transform.eulerAngles.x, 0, 0);
                 }

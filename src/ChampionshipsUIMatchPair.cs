@@ -16,10 +16,10 @@ public class ChampionshipsUIMatchPair : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Any position other than top maps to team2Txt.
+	/// Any position other than Forward maps to team2Txt.
 	/// </summary>
 	public GUIText getTeamTxtPos(PairPositionType type){
-		if(type == PairPositionType.top)
+		if(type == PairPositionType.Forward)
 			return team1Txt;
 		else
 			return team2Txt;

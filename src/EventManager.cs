@@ -16,6 +16,7 @@ public class EventManager{
 			// The history is capped at 50 entries. The oldest entry is removed before a new one is
 			// added.
 			if(GameData.matchOpponentList.Count >= 50){
+				GameData.matchUserTeamList.RemoveAt(0);
 				GameData.matchOpponentList.RemoveAt(0);
 				GameData.matchResultList.RemoveAt(0);
 				GameData.matchSeasonList.RemoveAt(0);

@@ -139,7 +139,7 @@ public class FakeReceiveRole : BaseRole
 		Vector3 ballStartPosOnGround = MathHelper.setY(ballPos + ballVelocity * ballFlyTime, 0);
 		Quaternion rotation;
 		// At game start he faces against the attack direction instead of toward the ball.
-		if (Stadium.getInstance().gameStep == GameStep.GAME_START) {
+		if (Stadium.getInstance().gameStep == GameStep.KICK_OFF) {
 			rotation = Quaternion.LookRotation( -player.getAttackDirectionVector3());
 		} else {
 			rotation = Quaternion.LookRotation(ballStartPosOnGround - transform.position);

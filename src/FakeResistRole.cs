@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Idle placeholder for a blocker; only a QB moves, following a point 1.5 m behind the target.
+/// Idle placeholder for a blocker; only a MIDDLE player moves, following a point 1.5 m behind the target.
 /// </summary>
 public class FakeResistRole : BaseRole 
 {
@@ -31,7 +31,7 @@ public class FakeResistRole : BaseRole
 	}
 
 	override public void update(float deltaTime) {
-		if (player.posType == PositionType.QB) {
+		if (player.posType == PosType.MIDDLE) {
 			if (timeRegulator.isReady(deltaTime)) { 
 				direction = MathHelper.vector3To2(target.transform.position - target.transform.forward * 1.5f- transform.position).normalized;
 				// Within 3 m he keeps pace with the target; farther away he closes at full speed.

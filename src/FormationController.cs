@@ -1011,9 +1011,9 @@ public class FormationController
 				preOffensiveType = Stadium.getInstance().offensiveType;
 				
 				if (Stadium.getInstance().offensiveType == OffensiveType.PASS)
-					preIndex_run = choosedFormationIndex_run;
-				else if (Stadium.getInstance().offensiveType == OffensiveType.RUN)
 					preIndex_pass = choosedFormationIndex_pass;
+				else if (Stadium.getInstance().offensiveType == OffensiveType.RUN)
+					preIndex_run = choosedFormationIndex_run;
 			}
 		}
 		

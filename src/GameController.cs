@@ -1,181 +1,200 @@
 using UnityEngine;
 
-public class UIWelcome : MonoInstance<UIWelcome>, UIBase
-{
-	// Use this for initialization
-	void Start()
-	{
-	}
-	
-	// Update is called once per frame
-	void Update()
-	{
-		// Nothing on the welcome screen reacts, not even taps, until the fake loading wait has
-		// finished.
-		if (!GameController.hasWaitFakeLoadingOver)
-		{
-			return;
-		}
-
-		// Runs once: clearing the flag first means the loading teardown, menu music and small
-		// full-screen ad happen on a single frame only.
-		if (GameController.isShowingFakeLoading)
-		{
-			GameController.isShowingFakeLoading = false;
-			GameController.disableFakeLoading();
-			GameController.disableFeatureScreen();
-			
-			MonoInstance<AudioController>.instance.playSound(AudioName.MENU);
-			
-			// This flag is never reset here, so the small full-screen ad is entered at most once
-			// per run.
-			if (!GameController.hasEnterShowFullScreenSmall)
-			{
-				GameController.hasEnterShowFullScreenSmall = true;
-				GameController.showFullScreenSmall();
-			}
-		}
-
-		// Input is ignored while a UI transition is running, so a tap cannot start a second
-		// change.
-		if (MonoInstance<UIController>.instance.isChangingUI)
-		{
-			return;
-		}
-
-		// Escape only closes the small full-screen ad; when it is not showing, Escape does nothing
-		// here.
-		if (Input.GetKeyDown(KeyCode.Escape) && GameController.isFullScreenSmallShowing())
-		{
-			GameController.hideFullScreenSmall();
-			return;
-		}
-
-		if (Input.GetMouseButtonUp(0))
-		{
-			// Marks the creator so its hide() destroys this screen instead of just deactivating
-			// it.
-			MonoInstance<UIWelcomeCreator>.instance.creator.willDestroy = true;
-			MonoInstance<UIController>.instance.changeUI(MonoInstance<UIMenuUIGetter>.instance.uiMainMenu, UIChangeType.FADE);
-		}
-	}
-
-	public void show()
-	{
-		// Every show of the welcome screen requests full-screen ad "11"; disabling it requests
-		// "12".
-		Adunion4Unity.Instance.ShowFullScreenAd("11");
-		Debug.Log("+++ 11 UIWelcome.show()");
-		gameObject.SetActiveRecursively(true);
-	}
-
-	public void hide()
-	{
-		Debug.Log("+++ UIWelcome,hide()");
-		gameObject.SetActiveRecursively(false);
-	}
-
-	public bool isShowing()
-	{
-		return gameObject.active;
-	}
-
-	public BackgroundType getBackgroundType()
-	{
-		return BackgroundType.NULL;
-	}
-
-	public UIHeadType getHeadType()
-	{
-		return UIHeadType.NULL;
-	}
-	
-
-	public HeadTitleType getHeadTitleType()
-	{
-		return HeadTitleType.GAME_NAME;
-	}
-
-	public void enableButtons()
-	{
-		
-	}
-
-	public void disableButtons()
-	{
-		
-	}
-
-    /// <summary>
-    /// Runs on any deactivation, including hide() and destruction, so ad "12" follows each exit.
-    /// </summary>
-    private void OnDisable()
-    {
-        Adunion4Unity.Instance.ShowFullScreenAd("12");
-        Debug.Log("+++ 12 UIWelcome.OnDisable()");
-    }
-
-}
-
-
 /// <summary>
-/// Creates the welcome screen lazily and decides whether leaving it destroys or only hides it.
+/// Static holder of the match settings, the run flags and the platform hooks (ads, promo screens,
+/// the Android activity). The activity exists only on Android; elsewhere every call that needs it
+/// does nothing and every question answers as the unpaid, ad-less game would.
 /// </summary>
-public class UIWelcomeCreator : MonoInstance<UIWelcomeCreator>, UIBase
+public static class GameController
 {
-	public UICreator creator = new UICreator();
+	public const string AD_FREE_NAME = "adFree";
 
-	public void show()
+	//-----------------------mode and match settings------------------------
+	public static GameMode gameMode = GameMode.QUICK_GAME;
+	public static float totalMatchMinute;
+	public static TeamName userOpponetTeam;
+	/// <summary>
+	/// Scene index that the loading scene loads next (set by UIController.fadeToNextScene).
+	/// </summary>
+	public static int nextLevel;
+	/// <summary>
+	/// Quick games skip the toss; the user kicks off as the offense.
+	/// </summary>
+	public static bool isQuickGameUserOffensiveFirst = true;
+
+	//-----------------------flags------------------------
+	public static bool isDebugLog = false;
+	public static bool isDemo = false;
+	/// <summary>
+	/// Set by Stadium once the match creates its own players; players placed in a scene before
+	/// that take their origin pose in Start.
+	/// </summary>
+	public static bool isCreatePlayers = false;
+	public static bool isSampleProfiler = false;
+	public static bool debug_isOnlyOneMode = false;
+	public static bool debug_isDirectGameOver = false;
+	public static bool debug_isRunMode = false;
+
+	//-----------------------fake loading and promo screens------------------------
+	/// <summary>
+	/// Seconds the fake loading screen stays up after launch before the first screen takes input;
+	/// a plain value of a few seconds.
+	/// </summary>
+	public static float lanuchWaitTime = 3.0f;
+	public static bool hasWaitFakeLoadingOver = false;
+	/// <summary>
+	/// The fake loading screen is up from launch until the first screen removes it.
+	/// </summary>
+	public static bool isShowingFakeLoading = true;
+	public static bool hasEnterShowFullScreenSmall = false;
+	private static bool fullScreenSmallShowing = false;
+	public static bool isFeatureViewShowing = false;
+	public static FeatureViewPosType featureViewPos = FeatureViewPosType.MIDDLE;
+
+	//-----------------------platform------------------------
+	public static AndroidJavaObject currentActivity;
+
+	private static bool isInit;
+
+	/// <summary>
+	/// Called on every scene load; only the first call does the work.
+	/// </summary>
+	public static void init ()
 	{
-		// The welcome prefab is built only when no instance exists yet.
-		if (MonoInstance<UIWelcome>.instance == null)
-		{
-			creator.createUI(this.transform, "UIWelcome");
+		if (isInit)
+			return;
+		isInit = true;
+
+		if (Application.platform == RuntimePlatform.Android) {
+			AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			currentActivity = unityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
 		}
-		MonoInstance<UIWelcome>.instance.show();
 	}
 
-	public void hide()
+	/// <summary>
+	/// A random team other than the user's.
+	/// </summary>
+	public static void setRandomOpponet ()
 	{
-		// Set by a tap on the welcome screen, so leaving through the main menu frees the screen.
-		if (creator.willDestroy)
-		{
-			creator.desdroyUI();
+		// 15 other teams: indices from the user's team upwards move up by one.
+		int index = Random.Range (0, 15);
+		if (index >= (int)GameData.userTeam)
+			index++;
+		userOpponetTeam = (TeamName)index;
+	}
+
+	public static void disableFakeLoading ()
+	{
+		isShowingFakeLoading = false;
+	}
+
+	public static void disableFeatureScreen ()
+	{
+		hideFeatureView ();
+	}
+
+	public static void showFullScreenSmall ()
+	{
+		fullScreenSmallShowing = true;
+	}
+
+	public static void hideFullScreenSmall ()
+	{
+		fullScreenSmallShowing = false;
+	}
+
+	public static bool isFullScreenSmallShowing ()
+	{
+		return fullScreenSmallShowing;
+	}
+
+	public static void showFeatureView (FeatureViewPosType posType)
+	{
+		featureViewPos = posType;
+		isFeatureViewShowing = true;
+	}
+
+	public static void hideFeatureView ()
+	{
+		isFeatureViewShowing = false;
+	}
+
+	//-----------------------coins and fans------------------------
+	public static int readCoins ()
+	{
+		return PreviewLabs.PlayerPrefs.GetInt (GameData.COINS_NAME, GameData.COINS_DEFAULT_VALUE);
+	}
+
+	public static void saveCoins (int coins)
+	{
+		PreviewLabs.PlayerPrefs.SetInt (GameData.COINS_NAME, coins);
+	}
+
+	public static int readFans ()
+	{
+		return PreviewLabs.PlayerPrefs.GetInt (GameData.FANS_NAME, GameData.FANS_DEFAULT_VALUE);
+	}
+
+	public static void saveFans (int fans)
+	{
+		PreviewLabs.PlayerPrefs.SetInt (GameData.FANS_NAME, fans);
+	}
+
+	//-----------------------ad free------------------------
+	/// <summary>
+	/// Flushed at once: BillingManager sets it after its own save.
+	/// </summary>
+	public static void setAdFree ()
+	{
+		PreviewLabs.PlayerPrefs.SetInt (AD_FREE_NAME, 1);
+		PreviewLabs.PlayerPrefs.Flush ();
+	}
+
+	public static bool getAdFree ()
+	{
+		return PreviewLabs.PlayerPrefs.GetInt (AD_FREE_NAME, 0) == 1;
+	}
+
+	//-----------------------Android activity------------------------
+	public static void quitGame ()
+	{
+		Application.Quit ();
+	}
+
+	public static void showMoreGames ()
+	{
+		if (currentActivity != null) {
+			currentActivity.Call ("showMoreGames");
 		}
-		else
-		{
-			MonoInstance<UIWelcome>.instance.hide();
+	}
+
+	public static void rating ()
+	{
+		if (currentActivity != null) {
+			currentActivity.Call ("rating");
 		}
 	}
 
-	public bool isShowing()
+	public static void PlayUnityAds ()
 	{
-		return gameObject.active;
+		if (currentActivity != null) {
+			currentActivity.Call ("PlayUnityAds");
+		}
 	}
 
-	public BackgroundType getBackgroundType()
+	public static bool IsUnityAdsReady ()
 	{
-		return BackgroundType.NULL;
+		if (currentActivity != null) {
+			return currentActivity.Call<bool> ("IsUnityAdsReady");
+		}
+		return false;
 	}
 
-	public UIHeadType getHeadType()
+	public static bool CanShowAdsVersion ()
 	{
-		return UIHeadType.NULL;
-	}
-	
-
-	public HeadTitleType getHeadTitleType()
-	{
-		return HeadTitleType.GAME_NAME;
-	}
-
-	public void enableButtons()
-	{
-		
-	}
-
-	public void disableButtons()
-	{
-		
+		if (currentActivity != null) {
+			return currentActivity.Call<bool> ("CanShowAdsVersion");
+		}
+		return false;
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PreviewLabs;
+using PlayerPrefs1 = PreviewLabs.PlayerPrefs;
 
 /// <summary>
 /// Static store for all persisted game state. Each field has a read/save pair keyed by the
@@ -11,6 +12,8 @@ public class GameData
 {
 	public const string VERSION_NAME = "version";
 	public const int CURRENT_VERSION = 1;
+	
+	public const int PLAYER_COUNT = 6;
 	
 	public const string COINS_NAME = "coins";
 	public const int COINS_DEFAULT_VALUE = 0;

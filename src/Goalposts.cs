@@ -1,11 +1,16 @@
 using UnityEngine;
 
-public class Goalposts
+public class Goalposts : MonoBehaviour
 {
 
     public const float height = 3.048f;
     public const float width = 5.64f;
     public Vector3 postion = new Vector3(0, 0, 54.8f);
+
+    // The engine creates the component on the posts' trigger object without arguments.
+    Goalposts()
+    {
+    }
 
     Goalposts(Vector3 pos)
     {

@@ -38,11 +38,11 @@ public class KickRole : BaseRole
 		} else {
 			maxKickSpeed =  player.getParameter().o_kick_maxKickSpeed;
 		}
-		if (Stadium.getInstance().gameStep == GameStep.GAME_START) {
+		if (Stadium.getInstance().gameStep == GameStep.KICK_OFF) {
 			BallState ball = player.getBall().GetComponent<BallState>();
 			ball.gameObject.active = true;
 			ball.setToNoCollisionBall();
-			if (player.getAttackDireciton() == AttackDirection.UP) {
+			if (player.getAttackDireciton() == AttackDirection.FORWARD) {
 				// Kick-off tee at 25 yards on the kicking team's own side, 0.14 m up.
 				ball.transform.position = new Vector3(0, 0.14f, MathHelper.yard2meter(-25));
 			} else {
@@ -103,7 +103,7 @@ public class KickRole : BaseRole
 	public float calculateKickSpeed() {
 		float speed = maxKickSpeed;
 		float distanceToPosts;
-		if (player.getAttackDireciton() == AttackDirection.UP) {
+		if (player.getAttackDireciton() == AttackDirection.FORWARD) {
 			distanceToPosts = Stadium.getInstance().boundry.yMax - transform.position.z;
 		} else {
 			distanceToPosts = -(Stadium.getInstance().boundry.yMin - transform.position.z);
@@ -122,7 +122,7 @@ public class KickRole : BaseRole
 	public float calculateKickAngle() {
 		float kickangle = minKickAngle;
 		float distanceToPosts;
-		if (player.getAttackDireciton() == AttackDirection.UP) {
+		if (player.getAttackDireciton() == AttackDirection.FORWARD) {
 			distanceToPosts = Stadium.getInstance().boundry.yMax - transform.position.z;
 		} else {
 			distanceToPosts = -(Stadium.getInstance().boundry.yMin - transform.position.z);

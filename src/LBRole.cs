@@ -40,7 +40,7 @@ public class LBRole : BaseRole
 		// from the offence's run direction.
 		if (!player.isActive) { 
 			if (Mathf.Abs(transform.position.x)  > 1) {
-				if (player.team.opponent.attackDirection == AttackDirection.UP) {
+				if (player.team.opponent.attackDirection == AttackDirection.FORWARD) {
 					if ( player.team.opponent.isRunRightAttack) {
 						if (transform.position.x < 0) {
 							isToRunToPos = true;

@@ -25,7 +25,7 @@ public class ManMarkWaitRunPosState : State<ManMarkRole>
 		owner.timeRegulator.setTimePeriod (Random.Range(2.5f, 3f));
 		owner.timeRegulator.reset ();
 		
-		if (owner.player.posType == PlayerPosition.LINEMAN) {
+		if (owner.player.posType == PosType.MIDDLE) {
 			owner.speed = Random.Range (0.5f, 1f);
 			owner.animationCtrl.blendWalk ();
 		} else {

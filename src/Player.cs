@@ -490,13 +490,13 @@ public class Player : MonoBehaviour {
 	/// true or false.
 	/// </returns>
 	public bool isBeyongScrimmageLine(){
-		if(getAttackDireciton()==AttackDirection.NORMAL){
+		if(getAttackDireciton()==AttackDirection.FORWARD){
 			if(this.transform.position.z>this.team.stadium.scrimmageLine){
 				return true;
 			}
 			return false;
 		}
-		// Any direction other than NORMAL counts as attacking toward smaller z. Standing exactly
+		// Any direction other than FORWARD counts as attacking toward smaller z. Standing exactly
 		// on the line is never beyond it.
 		if(this.transform.position.z<this.team.stadium.scrimmageLine){
 			return true;
@@ -659,7 +659,7 @@ public class Player : MonoBehaviour {
 	/// The attack direction vector3.
 	/// </returns>
 	public Vector3 getAttackDirectionVector3(){
-		if(team.attackDirection==AttackDirection.NORMAL){
+		if(team.attackDirection==AttackDirection.FORWARD){
 			return Vector3.forward;
 		}
 		return Vector3.back;

@@ -256,7 +256,7 @@ public class QBRole : BaseRole
 			return true;
 		}
 		// Also counts as arrived once past the point's z in the attack direction.
-		if(player.getAttackDireciton() == AttackDirection.TOP)
+		if(player.getAttackDireciton() == AttackDirection.FORWARD)
 		{
 			if(transform.position.z >= player.runPath[pathIndex].z)
 			{
@@ -294,7 +294,7 @@ public class QBRole : BaseRole
 		}
 
 		Vector3[] runDirections;
-		if(player.getAttackDireciton() == AttackDirection.TOP)
+		if(player.getAttackDireciton() == AttackDirection.FORWARD)
 			runDirections = runDirectionsForward;
 		else
 			runDirections = runDirectionsBack;

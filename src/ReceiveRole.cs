@@ -80,7 +80,7 @@ public class ReceiveRole : BaseRole
         base.enter(owner);
         player.runPath = null;
 
-        if(Stadium.getInstance().gameStep == GameStep.STARTING_KICK)
+        if(Stadium.getInstance().gameStep == GameStep.KICK_OFF)
         {
             // Kick-offs always allow type 1, which is then forced below.
             player.canReceiveList[1] = true;
@@ -91,7 +91,7 @@ public class ReceiveRole : BaseRole
         //目的地的位置
         Vector3 ballPosition = player.getBall().position;
         Vector3 ballVelocity = player.getBall().velocity;
-        if(Stadium.getInstance().gameStep == GameStep.STARTING_KICK)
+        if(Stadium.getInstance().gameStep == GameStep.KICK_OFF)
         {
             currentReceiveType = 1;
             receiveHeight = receiveAnimOffsetList[currentReceiveType].y;
@@ -166,7 +166,7 @@ public class ReceiveRole : BaseRole
 
     private void setTargetRole()
     {
-		if(Stadium.getInstance().gameStep != GameStep.STARTING_KICK)
+		if(Stadium.getInstance().gameStep != GameStep.KICK_OFF)
 		{
 			if(player.isOffensive() && player.team.opponent.zoneDefender != null)
 			{
@@ -235,7 +235,7 @@ public class ReceiveRole : BaseRole
 
     	Quaternion rotate;
 
-    	if(Stadium.getInstance().gameStep == GameStep.STARTING_KICK)
+    	if(Stadium.getInstance().gameStep == GameStep.KICK_OFF)
     	{
     		rotate = Quaternion.LookRotation(-player.getAttackDirectionVector3());
     	}

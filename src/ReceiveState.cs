@@ -90,13 +90,13 @@ public class ReceiveRunToBallState : State<ReceiveRole>
             /(owner.timeLeftBallFly - owner.receiveAnimTime);
 
         // velocity stay in a range of speed
-        if (owner.speed < 3 && owner.player.receiveDistanceType == ReceiveDistanceType.TO_LONG)
+        if (owner.speed < 3 && owner.player.receiveDistanceType == ReceiveDistanceType.FAR)
         {
             owner.speed = 3;
         }
 
-        // In the guide step the player always runs at full speed.
-        if (Stadium.getInstance().gameStep == GameStep.GUILD)
+        // In the tutorial (guide) the player always runs at full speed.
+        if (GameData.isInTutorial)
         {
             owner.speed = owner.player.maxSpeed;
         }
@@ -151,7 +151,7 @@ public class ReceiveRunToBallState : State<ReceiveRole>
         else
         {
             //guild the direction
-            if (Stadium.getInstance().gameStep == GameStep.GUILD)
+            if (GameData.isInTutorial)
             {
                 // play the direction when run animation
                 Vector3 playDirection = owner.player.getAttackDirectionVector3();
@@ -231,7 +231,7 @@ public class ReceiveBallState : State<ReceiveRole>
             owner.hasReceivedBall = true;
             owner.swapBallWhenReceive();
 
-            if (Stadium.getInstance().gameStep != GameStep.GUILD && owner.player.team.isUserTeam)
+            if (!GameData.isInTutorial && owner.player.team.isUserTeam)
             {
                 // A catch with no turn is a perfect pass and adds to the perfect count; a catch
                 // after a turn shows a great pass.
@@ -246,9 +246,9 @@ public class ReceiveBallState : State<ReceiveRole>
                 }
             }
             owner.player.enableCollider();
-            // A catch counts as a touchdown only outside the tutorial and guide step, for the
+            // A catch counts as a touchdown only outside the tutorial, for the
             // offence, with the ball in the end zone; return skips the rest of this update.
-            if (!GameData.isInTutorial && Stadium.getInstance().gameStep != GameStep.GUILD  && owner.player.isOffensive() && owner.player.team.stadium.isInEndZone(owner.player.team.getEndZone(), owner.player.ballTransform.position))
+            if (!GameData.isInTutorial && owner.player.isOffensive() && owner.player.team.stadium.isInEndZone(owner.player.team.getEndZone(), owner.player.ballTransform.position))
             {
                 MessageDispatcher.broadcastMessage(owner.player, MessageSendTarget.ALL, MessageType.MSG_TOUCH_DOWN);
                 owner.player.changeRole(RoleType.TOUCH_DOWN_HAPPY);

@@ -80,13 +80,13 @@ public class ResistRole : BaseRole
             {
                 if(MathHelper.isDirectionAtDirecitonRight(target.transform.forward, transform.position - target.transform.position))
                 {
-                    Vector3 destination = target.transform.position + target.transform.right + target.transform.forward;
-                    return (destination - transform.position).normalized;
+                    Vector3 sideDestination = target.transform.position + target.transform.right + target.transform.forward;
+                    return (sideDestination - transform.position).normalized;
                 }
                 else
                 {
-                    Vector3 destination = target.transform.position - target.transform.right + target.transform.forward;
-                    return (destination - transform.position).normalized;
+                    Vector3 sideDestination = target.transform.position - target.transform.right + target.transform.forward;
+                    return (sideDestination - transform.position).normalized;
                 }
             }
         }

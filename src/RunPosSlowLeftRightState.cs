@@ -55,7 +55,7 @@ public class RunPosSlowLeftRightState : State<RunPosRole>
 		// axis; it is never cleared here.
 		if(!owner.player.hasRunPosInRect)
 		{
-			if(owner.player.getAttackDireciton() == Direction.Z_POS)
+			if(owner.player.getAttackDireciton() == AttackDirection.FORWARD)
 			{
 				if(owner.transform.position.z >= owner.curRunPosRect.yMin)
 				{

@@ -45,9 +45,9 @@ public class SnapReadyRole : BaseRole
 			isStartGame = true;
 
 			if(player.originType == RoleType.RESIST 
-			   && Stadium.getInstance().gameStep != GameStep.TUTORIAL_PRESS_FORCE)
+			   && !GameData.isInTutorial)
 			{
-				// Blockers react at once at the snap, except in the TUTORIAL_PRESS_FORCE step.
+				// Blockers react at once at the snap, except in the tutorial.
 				timeRegulator.setTimePeriod (0);
 			}else
 			{

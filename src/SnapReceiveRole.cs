@@ -74,7 +74,7 @@ public class SnapReceiveRole : BaseRole
 
 	public void setRBReceiveType()
 	{
-		if(Stadium.getInstance ().offensiveType != OffensiveType.NORMAL)
+		if(Stadium.getInstance ().offensiveType != OffensiveType.RUN)
 		{
 			return;
 		}

@@ -93,7 +93,7 @@ public class Stadium : MonoInstance<Stadium>, UIChangeEvenBase
 			clock = new Clock(GameController.totalMatchMinute);
 			
 			//attachPanel
-			if(GameController.gameMode == GameMode.CHAMPIONSHIPS_MODE)
+			if(GameController.gameMode == GameMode.QUICK_GAME)
 			{
 				UIController.startUI = uiPrepareCreator;
 			}
@@ -152,7 +152,7 @@ public class Stadium : MonoInstance<Stadium>, UIChangeEvenBase
 			{
 				if(!GameData.isInTutorial)
 				{
-					if(GameController.gameMode != GameMode.CHAMPIONSHIPS_MODE
+					if(GameController.gameMode != GameMode.QUICK_GAME
 					   && GameData.hasSavedProgress && !GameData.isGuessCoinQuit)
 					{
 						// Teams must exist before readProgress writes scores and stats into them.
@@ -261,7 +261,7 @@ public class Stadium : MonoInstance<Stadium>, UIChangeEvenBase
 		if(gameStep == GameStep.INTERCEPTION)
 		{
 			// An interception is saved as a run step, so it is never restored as INTERCEPTION.
-			GameData.currentGameStep = (int) GameStep.RUN;
+			GameData.currentGameStep = (int) GameStep.NORMAL;
 		}
 		else
 		{
@@ -331,7 +331,7 @@ public class Stadium : MonoInstance<Stadium>, UIChangeEvenBase
 	 * ********************************/
 	public void initState()
 	{
-		if(GameController.gameMode == GameMode.CHAMPIONSHIPS_MODE)
+		if(GameController.gameMode == GameMode.QUICK_GAME)
 		{
 			stateMachine.initState(StadiumPrepareState.getInstance());
 		}

@@ -32,7 +32,7 @@ public class StadiumGameOverState : State<Stadium>
 
 				//统计本届比赛成绩
 				EventManager.onGameOver (GameController.gameMode == GameMode.QUICK_GAME, owner.redTeam.teamName, owner.blueTeam.score, owner.redTeam.score);
-				if (owner.matchResult == RoleMatchEndResult.WIN) {
+				if (owner.matchResult == MatchReulstType.Win) {
 						EventManager.onWinGame (GameController.gameMode == GameMode.QUICK_GAME);
 				}
 				EventManager.onRunYardUpdate (GameController.gameMode == GameMode.QUICK_GAME, (int)MathHelper.meter2yard (owner.blueTeam.runMeters));
@@ -55,7 +55,7 @@ public class StadiumGameOverState : State<Stadium>
 
 						// In the final a dialog is always shown: index 0 for a win, 4 for a loss.
 						if (ChampionshipsController.isInSuperbow ()) {
-								if (owner.matchResult == RoleMatchEndResult.WIN) {
+								if (owner.matchResult == MatchReulstType.Win) {
 										UIGameOver.isShowDialog = true;
 										UIGameOver.indexDialogDescribe = 0;
 										EventManager.onGetChampion ();
@@ -74,7 +74,7 @@ public class StadiumGameOverState : State<Stadium>
 
 								if (ChampionshipsController.isUserOut ()) {
 										UIGameOver.isShowDialog = true;
-										if (userScheduleType == ScheduleType.Regular_Season) {
+										if (userScheduleType == ScheduleType.Group) {
 												UIGameOver.indexDialogDescribe = 1;
 										} else if (userScheduleType == ScheduleType.Knockout_8_in_4) {
 												UIGameOver.indexDialogDescribe = 2;

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class StadiumSnapState : State<Stadium>
 {
-	public Regulator timeRegulator;
-	public Gesture gesture;
+	public Regulator timeRegulator = new Regulator(1f);
+	public Gesture gesture = new Gesture();
 	
 	/// <summary>
 	/// Static so other states can force full setup; exit sets it so returning from pause skips

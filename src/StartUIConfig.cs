@@ -36,7 +36,7 @@ public class StartUIConfig : MonoBehaviour
         if ( !GameData.hasSelectTeam) {
             UIController.startUI = uiSelectTeamCreator;
         } else {
-            if ( startType == StartUIType.MENU) {
+            if ( startType == StartUIType.MAIN_MENU) {
                 UIController.startUI = uiMainMenu;
             } else if ( startType == StartUIType.CHAMPINSHIPS) {
                 UIController.startUI = uiChampionshipsCreator;

@@ -90,7 +90,7 @@ public class TackleFollowState : State<TackleRole>
 				// slot or waits as a backup.
 				if (! owner.player.team.isCompleteWave) {
 						if (owner.player.isActive) {
-								if (owner.player.getAttackDireciton () == AttackDirection.TOP_BOTTOM) {
+								if (owner.player.getAttackDireciton () == AttackDirection.FORWARD) {
 										if (owner.transform.position.z > owner.target.transform.position.z && owner.player.team.isPlayerInCurrentWave (owner.player.indexInTeam)) {
 												owner.player.team.completeWave (owner.player.indexInTeam);
 
@@ -109,7 +109,7 @@ public class TackleFollowState : State<TackleRole>
 										}
 								}
 						} else {
-								if (owner.player.getAttackDireciton () == AttackDirection.TOP_BOTTOM) {
+								if (owner.player.getAttackDireciton () == AttackDirection.FORWARD) {
 										if (owner.transform.position.z > owner.target.transform.position.z) {
 												owner.player.changeRole (RoleType.WAIT);
 										}

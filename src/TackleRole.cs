@@ -166,7 +166,7 @@ public class TackleRole : BaseRole
 						willResist = true;
 					}
 					else if ((Stadium.getInstance().gameStep == GameStep.NORMAL) &&
-					         (Stadium.getInstance().offensiveType == OffensiveType.NORMAL) && (!player.team.hasRbReceviedBall()))
+					         (Stadium.getInstance().offensiveType == OffensiveType.RUN) && (!player.team.hasRbReceviedBall()))
 					{
 						willResist = true;
 					}

@@ -467,7 +467,7 @@ public class ToolTips : MonoInstance<ToolTips> {
                 // Down counts outside 1 to 4 fall through to an empty string.
                 break;
             case TipType.TOP_END_DOWN_YARD:
-                if (Stadium.getInstance().gameStep == GameStep.Kickoff) {
+                if (Stadium.getInstance().gameStep == GameStep.KICK_OFF) {
                     // During a kickoff the gained distance is labeled a return, whatever the
                     // offensive type.
                     return Mathf.RoundToInt(MathHelper.meter2yard(Stadium.getInstance().currentOffenseMeter)) + " Yards Return";

@@ -37,7 +37,7 @@ public class Tutorial : MonoInstance<Tutorial>, UIBase, UIChangeEvenBase {
     public Player playerReciver;
     public Player playerManMark;
     public Player playerQB;
-    public Regulator timeRegulator;
+    public Regulator timeRegulator = new Regulator(1f);
     public bool isActionOver;
 
     public bool isTiltForwad;
@@ -185,7 +185,7 @@ public class Tutorial : MonoInstance<Tutorial>, UIBase, UIChangeEvenBase {
             ojSkipDialog.SetActiveRecursively(false);
             Time.timeScale = 1;
 
-            if (GameController.gameMode == GameMode.QUICK_FIRE) {
+            if (GameController.gameMode == GameMode.QUICK_GAME) {
                 MonoInstance<UIController>.instance.changeUI(MonoInstance<UIPrepareCreator>.instance, UIChangeType.FADE);
             } else {
                 MonoInstance<UIController>.instance.changeUI(MonoInstance<UIGuessCoinCreator>.instance, UIChangeType.FADE);
@@ -243,7 +243,7 @@ public class Tutorial : MonoInstance<Tutorial>, UIBase, UIChangeEvenBase {
     }
 
     public HeadTitleType getHeadTitleType() {
-        if (GameController.gameMode == GameMode.QUICK_FIRE) {
+        if (GameController.gameMode == GameMode.QUICK_GAME) {
             return HeadTitleType.QUICK_FIRE;
         } else {
             return HeadTitleType.CHAMPIONSHIPS;

@@ -409,7 +409,7 @@ public class TutorialEndState : State<Tutorial>
             {
                 MonoInstance<UIController>.instance.changeUI(null, UIChangeType.FADE);
             }
-            else if (GameController.gameMode == GameMode.PLAYER_VS_AI)
+            else if (GameController.gameMode == GameMode.QUICK_GAME)
             {
                 MonoInstance<UIController>.instance.changeUI(MonoInstance<UIPrepareCreator>.instance, UIChangeType.FADE);
             }

@@ -139,7 +139,7 @@ public class TutorialPassState : State<Tutorial> {
             owner.playerReciver.changeRole(RoleType.RECEIVE);
             Stadium.getInstance().blueTeam.canPass = false;
         }
-        else if(telegram.message == MessageType.MSG_RECEIVE_BALL) {
+        else if(telegram.message == MessageType.MSG_RECEIVED_BALL) {
             // 改变状态
             owner.stateMachine.changeState(TutorialPassGreatState.getInstance());
             // NULL change type: the screen is not faded before the next state's text.

@@ -7,6 +7,14 @@ using UnityEngine;
 /// </summary>
 public class UIController : MonoInstance<UIController> {
 
+	/// <summary>
+	/// Scene indices for fadeToNextScene, as int constants so they pass without a cast.
+	/// </summary>
+	public static class SceneID
+	{
+		public const int UI = 0;
+	}
+
 	private const float halfCurtainTime = 1.0f;
 	public UIBase lastUI; //前一个界面
 	public UIBase currentUI;//当前界面
@@ -56,7 +64,7 @@ public class UIController : MonoInstance<UIController> {
 		// Save the normal curtain texture before switching to black; onChangeExit puts the saved
 		// texture back when the first change ends.
 		originCurtainTexture = curtain.texture;
-		curtain.texture = backgroudTextures[(int)BackgroundType.BLACK];
+		curtain.texture = backgroudTextures[(int)BackgroundType.HALF_BLACK];
 		if (startUI != null)
 		{
 			initUI(startUI,UIChangeType.FADE);
@@ -500,12 +508,12 @@ public class UIController : MonoInstance<UIController> {
 		GameController.nextLevel = nextLevel;
 		isChangingUI = true;
 		isFadeToNextScene = true;
-		MathHelper.setAlpha(curtain.color, 0.0f);
+		curtain.color = MathHelper.setAlpha(curtain.color, 0.0f);
 		curtainCameraObject.SetActiveRecursively(true);
 
 		uiHeadCoin.startMoveOut(1.0f);
 		uiHeadVS.startMoveOut(1.0f);
-		curtain.texture = backgroudTextures[(int)BackgroundType.BLACK];
+		curtain.texture = backgroudTextures[(int)BackgroundType.HALF_BLACK];
 
 		GameController.hideFeatureView();
 	}

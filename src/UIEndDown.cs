@@ -57,7 +57,7 @@ public class UIEndDown : MonoBehaviour, UIBase {
 	
 	public HeadTitleType getHeadTitleType()
 	{
-		if (GameController.gameMode == GameMode.QUICK_FIRE_MODE)
+		if (GameController.gameMode == GameMode.QUICK_GAME)
 		{
 			return HeadTitleType.QUICK_FIRE;
 		}

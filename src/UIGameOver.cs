@@ -69,7 +69,7 @@ public class UIGameOver : MonoInstance<UIGameOver>, UIBase
 		"Sorry, your team has been\nkicked out from final.\nGood luck the next season!"
 	};
 
-	private Regulator timeRegulator;
+	private Regulator timeRegulator = new Regulator(1f);
 	private float updateFlag;
 	private bool hasPlayedNumUpSound;
 	
@@ -209,7 +209,7 @@ public class UIGameOver : MonoInstance<UIGameOver>, UIBase
 		// The matchResult enum value indexes textureResultList.
 		imgMatchResult.texture = textureResultList[(int)Stadium.getInstance().matchResult];
 		// Quick fire offers restart and hides next; other modes hide restart and keep next.
-		if (GameController.gameMode == GameMode.QUICK_FIRE_MODE)
+		if (GameController.gameMode == GameMode.QUICK_GAME)
 		{
 			btNext.gameObject.active = false;
 		}
@@ -299,7 +299,7 @@ public class UIGameOver : MonoInstance<UIGameOver>, UIBase
 	
 	public HeadTitleType getHeadTitleType()
 	{
-		if (GameController.gameMode == GameMode.QUICK_FIRE_MODE)
+		if (GameController.gameMode == GameMode.QUICK_GAME)
 		{
 			return HeadTitleType.QUICK_FIRE;
 		}
@@ -346,7 +346,7 @@ public class UIGameOver : MonoInstance<UIGameOver>, UIBase
 		//显示用户方总码数
 		txtTotalYards_user.setText(Mathf.RoundToInt(MathHelper.meter2yard(teamUser.runMeters + teamUser.passMeters)) + "");
 		//显示用户方的first down数目
-		txt1stCount_user.setText(Mathf.RoundToInt(MathHelper.meter2yard(teamUser.firstDownCount)) + "");
+		txt1stCount_user.setText(Mathf.RoundToInt(teamUser.firstDownCount) + "");
 		
 		//Compute the info of the opponent team
 		Team teamOpponent = Stadium.getInstance().redTeam;
@@ -358,7 +358,7 @@ public class UIGameOver : MonoInstance<UIGameOver>, UIBase
 		//显示对方总码数
 		txtTotalYards_opponent.setText(Mathf.RoundToInt(MathHelper.meter2yard(teamOpponent.runMeters + teamOpponent.passMeters)) + "");
 		//显示对方的first down数目
-		txt1stCount_opponent.setText(Mathf.RoundToInt(MathHelper.meter2yard(teamOpponent.firstDownCount)) + "");
+		txt1stCount_opponent.setText(Mathf.RoundToInt(teamOpponent.firstDownCount) + "");
 	}
 	
 	private void updateUpgradeCount()

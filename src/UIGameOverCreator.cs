@@ -50,7 +50,7 @@ public class UIGameOverCreator : MonoInstance<UIGameOverCreator>, UIBase {
 	
 	public HeadTitleType getHeadTitleType()
 	{
-		if (GameController.gameMode == GameMode.QUICK_FIRE_MODE)
+		if (GameController.gameMode == GameMode.QUICK_GAME)
 		{
 			return HeadTitleType.QUICK_FIRE;
 		}

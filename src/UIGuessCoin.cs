@@ -78,7 +78,7 @@ public class UIGuessCoin : MonoInstance<UIGuessCoin> , UIBase
 			
 			// A finished toss is saved so a relaunch can show the same dialog; a toss still
 			// spinning is not saved.
-			if(GameController.gameMode != GameController.GameMode.PRACTICE 
+			if(GameController.gameMode != GameMode.QUICK_GAME 
 				&& coinState == CoinState.STOP)
 			{
 				GameData.hasSavedProgress = true;
@@ -378,7 +378,7 @@ public class UIGuessCoin : MonoInstance<UIGuessCoin> , UIBase
 	}
 	public HeadTitleType getHeadTitleType()
 	{
-		if(GameController.gameMode == GameController.GameMode.PRACTICE)
+		if(GameController.gameMode == GameMode.QUICK_GAME)
 			return HeadTitleType.QUICK_FIRE;
 		else 
 			return HeadTitleType.CHAMPIONSHIPS;

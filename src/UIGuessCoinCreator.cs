@@ -46,7 +46,7 @@ public class UIGuessCoinCreator : MonoInstance<UIGuessCoinCreator> , UIBase
 	}
 	public HeadTitleType getHeadTitleType()
 	{
-		if(GameController.gameMode == GameController.GameMode.PRACTICE)
+		if(GameController.gameMode == GameMode.QUICK_GAME)
 			return HeadTitleType.QUICK_FIRE;
 		else 
 			return HeadTitleType.CHAMPIONSHIPS;

@@ -100,7 +100,7 @@ public class UIPlaying : MonoInstance<UIPlaying> , UIBase
 	}
 	
 	/// <summary>
-	/// Maps game step, attacking side and offensive type to a control set. During normal play or an
+	/// Maps game step, attacking side and offensive type to a control set. During a kick-off or an
 	/// interception only the side matters; otherwise a team that can pass gets PASS, and a field
 	/// goal hides the controls for either side.
 	/// </summary>
@@ -108,7 +108,7 @@ public class UIPlaying : MonoInstance<UIPlaying> , UIBase
 		GameStep gameStep = Stadium.getInstance().gameStep;
 		OffensiveType offensiveType = Stadium.getInstance().offensiveType;
 		bool isBlueOffensive = Stadium.getInstance().blueTeam.isOffensive;
-		if ( gameStep == GameStep.NORMAL_PLY 
+		if ( gameStep == GameStep.KICK_OFF 
 			|| gameStep == GameStep.INTERCEPTION ){
 			if ( isBlueOffensive ){
 				operationType = OperationType.RUN_OFFENSIVE;
@@ -223,7 +223,7 @@ public class UIPlaying : MonoInstance<UIPlaying> , UIBase
 	
 	public HeadTitleType getHeadTitleType()
 	{
-		if ( GameController.gameMode == GameMode.QUICK_FIRE ){
+		if ( GameController.gameMode == GameMode.QUICK_GAME ){
 			return HeadTitleType.QUICK_FIRE;
 		}else {
 			return HeadTitleType.CHAMPIONSHIPS;

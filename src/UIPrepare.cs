@@ -118,7 +118,7 @@ public class UIPrepare : MonoInstance<UIPrepare> , UIBase
 	
 	public HeadTitleType getHeadTitleType()
 	{
-		if ( GameController.gameMode == GameMode.QUICK_FIRE ){
+		if ( GameController.gameMode == GameMode.QUICK_GAME ){
 			return HeadTitleType.QUICK_FIRE;
 		}else {
 			return HeadTitleType.CHAMPIONSHIPS;

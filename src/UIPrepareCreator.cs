@@ -46,7 +46,7 @@ public class UIPrepareCreator : MonoInstance<UIPrepareCreator> , UIBase
 	
 	public HeadTitleType getHeadTitleType()
 	{
-		if ( GameController.gameMode == GameMode.QUICK_FIRE ){
+		if ( GameController.gameMode == GameMode.QUICK_GAME ){
 			return HeadTitleType.QUICK_FIRE;
 		}else {
 			return HeadTitleType.CHAMPIONSHIPS;

@@ -70,7 +70,7 @@ public class UISetFormation : MonoBehaviour , UIBase
 	
 	public HeadTitleType getHeadTitleType()
 	{
-		if ( GameController.gameMode == GameMode.QUICK_FIRE ){
+		if ( GameController.gameMode == GameMode.QUICK_GAME ){
 			return HeadTitleType.QUICK_FIRE;
 		}else {
 			return HeadTitleType.CHAMPIONSHIPS;

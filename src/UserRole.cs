@@ -221,7 +221,7 @@ public class UserRole : BaseRole
 			}
 			else
 			{
-				if ((Stadium.getInstance().offensiveType == OffensiveType.NORMAL) && (GameData.isFirstJuke))
+				if ((Stadium.getInstance().offensiveType == OffensiveType.RUN) && (GameData.isFirstJuke))
 				{
 					GameData.isFirstJuke = false;
 					GameData.saveIsFirstJuke();

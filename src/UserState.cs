@@ -100,7 +100,7 @@ public class UserRunState : State<UserRole>
     #region public
     public override void enter(UserRole owner)
     {
-        owner.direction = owner.transform.forward.vector3To2().normalized;
+        owner.direction = MathHelper.vector3To2(owner.transform.forward).normalized;
         MonoInstance<CameraController>.instance.endSmoothFollow();
         hasEnterBackOfBallHolder = false;
         owner.uiPlaying.refreshButtonsState();
@@ -183,7 +183,7 @@ public class UserRunState : State<UserRole>
                         Vector3.Angle(owner.transform.forward, owner.target.transform.position - owner.transform.position) < 60f)
                     {
                         Vector3 v3 = owner.target.transform.position - owner.transform.position;
-                        owner.direction = Vector2.Lerp(owner.direction, v3.vector3To2().normalized, deltaTime * 1.5f);
+                        owner.direction = Vector2.Lerp(owner.direction, MathHelper.vector3To2(v3).normalized, deltaTime * 1.5f);
                     }
                     timeStartBackBallHolder = Time.time;
                     hasEnterBackOfBallHolder = false;
@@ -212,7 +212,7 @@ public class UserRunState : State<UserRole>
                     if (Time.time - timeStartBackBallHolder < 2f)
                     {
                         Vector3 v3 = owner.target.transform.position - owner.transform.position;
-                        owner.direction = Vector2.Lerp(owner.direction, v3.vector3To2().normalized, deltaTime * 2f);
+                        owner.direction = Vector2.Lerp(owner.direction, MathHelper.vector3To2(v3).normalized, deltaTime * 2f);
                     }
                 }
             }
@@ -238,7 +238,7 @@ public class UserRunState : State<UserRole>
             // goal.
             if (Time.time - owner.fixDirectionStartTime < 2f && Vector3.Angle(owner.transform.forward,v3) > 5f)
             {
-                owner.direction = Vector2.Lerp(owner.direction, v3.vector3To2().normalized, deltaTime * 2f);
+                owner.direction = Vector2.Lerp(owner.direction, MathHelper.vector3To2(v3).normalized, deltaTime * 2f);
             }
             else
             {
@@ -248,8 +248,8 @@ public class UserRunState : State<UserRole>
 
         // Converts the 2D direction into a yaw from 0 to 360; Vector3.Angle gives only 0 to 180,
         // so the left side is mirrored.
-        float worldAngle = Vector3.Angle(Vector3.forward, (owner.direction.vector2To3()));
-        if (Vector3.Dot(owner.direction.vector2To3(), Vector3.right) < 0f)
+        float worldAngle = Vector3.Angle(Vector3.forward, (MathHelper.vector2To3(owner.direction)));
+        if (Vector3.Dot(MathHelper.vector2To3(owner.direction), Vector3.right) < 0f)
         {
             worldAngle = 360f - worldAngle;
         }
@@ -466,7 +466,7 @@ public class UserRobotState : State<UserRole>
     #region public
     public override void enter(UserRole owner)
     {
-        owner.direction = owner.transform.forward.vector3To2().normalized;
+        owner.direction = MathHelper.vector3To2(owner.transform.forward).normalized;
         owner.animationCtrl.blendRun();
         owner.speed = 5;
         MonoInstance<CameraController>.instance.endSmoothFollow();

@@ -31,7 +31,7 @@ public class ZoneDefenseKickOffState : State<ZoneDefenseRole> {
 	{
 		if(owner.timeRegulator.isReady(deltaTime))
 		{
-			if(Stadium.getInstance().currentCtrlTeam.attackDirection == AttackDirectionType.Z_ADD_DIRECTION)
+			if(Stadium.getInstance().currentCtrlTeam.attackDirection == AttackDirection.FORWARD)
 			{
 				if(owner.target.transform.position.z > 0)
 				{

@@ -39,7 +39,7 @@ public class ZoneDefensePassOffenseState : State<ZoneDefenseRole> {
 		}
 		
 		
-		if(Stadium.getInstance().currentCtrlTeam.attackDirection == AttackDirectionType.Z_ADD_DIRECTION)
+		if(Stadium.getInstance().currentCtrlTeam.attackDirection == AttackDirection.FORWARD)
 		{
 			passDistance = Stadium.getInstance().scrimmageLine + MathHelper.yard2meter(forwardZoneDistance + 10);
 			if(passDistance > maxPassDistance)
