@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[RequireComponent(typeof(GUIText))]
 public class MyText : MonoBehaviour {
 	//all font sizes -- font
 	//最大字体数

@@ -8,7 +8,7 @@ public class UIAchievementsCreator : MonoInstance< UIAchievementsCreator>, UIBas
 	/// <summary>
 	/// 界面生成器
 	/// </summary>
-	public UICreator creator;
+	public UICreator creator = new UICreator();
 
     /// <summary>
     /// 显示成就界面

@@ -34,7 +34,7 @@ public class UIChampionships : MonoInstance<UIChampionships>, UIBase {
 
     public UIChampionshipsSwiper swiper;
 
-    public bool isDataDirt = false;
+    public bool isDataDirt = true;
 
     /// <summary>
     /// Index 0 is the "no match yet" texture; a result maps to its enum value + 1.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class UIChampionshipsCreator : MonoInstance<UIChampionshipsCreator>, UIBase {
-    public UICreator creator;
+    public UICreator creator = new UICreator();
 
     /// <summary>
     /// Clears the destroy flag first so a pending teardown does not remove the screen about to be

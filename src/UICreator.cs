@@ -3,11 +3,7 @@ using UnityEngine;
 public class UICreator {
 
 	private GameObject ojUI;
-	public bool willDestroy
-	{
-		get { return true; }
-		set { }
-	}
+	public bool willDestroy;
 
 	public UICreator()
 	{

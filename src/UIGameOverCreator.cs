@@ -11,8 +11,6 @@ public class UIGameOverCreator : MonoInstance<UIGameOverCreator>, UIBase {
 	//	-------------------------------UIBase-----------------------------------
 	public void show()
 	{
-		// The willDestroy setter is empty and the getter returns true, so hide always destroys the
-		// created screen.
 		creator.willDestroy = false;
 		if (UIGameOver.instance == null)
 		{

@@ -46,11 +46,11 @@ public class UIGuessCoin : MonoInstance<UIGuessCoin> , UIBase
 	public MyButton btKick;
 	public MyButton btReceive;
 
-	string strGuessRight;
-	string strGuessWrong;
-	string strDescribeOffensive;
-	string strDescribeDefensive;
-	private float probabilityOpponentSelectOffensive;
+	string strGuessRight = "You won the toss!";
+	string strGuessWrong = "You lost the toss.";
+	string strDescribeOffensive = "Your opponent chose to kick. You will receive and attack.";
+	string strDescribeDefensive = "Your opponent chose to receive. You will kick and defend.";
+	private float probabilityOpponentSelectOffensive = 0.5f;
 
 
 	void Start()

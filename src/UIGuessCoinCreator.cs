@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class UIGuessCoinCreator : MonoInstance<UIGuessCoinCreator> , UIBase 
 {		
-	public UICreator creator;
+	public UICreator creator = new UICreator();
 	
 	public void show()
 	{		

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class UIStatisticsCreator : MonoInstance<UIStatisticsCreator>, UIBase
 {
-    public UICreator creator;
+    public UICreator creator = new UICreator();
 
     public void show()
     {

@@ -12,8 +12,8 @@ public class UIStoreSwiper : MonoInstance<UIStoreSwiper>, UIBase
 
 	public static StoreType storeType ;
 
-    private Transform[] swiperItems;
-    private UIBase[] uiList;
+    private Transform[] swiperItems = new Transform[3];
+    private UIBase[] uiList = new UIBase[3];
 
     public UIStore uiStore ;
     public UIUpgrade uiUpgrade;
@@ -30,7 +30,7 @@ public class UIStoreSwiper : MonoInstance<UIStoreSwiper>, UIBase
     private bool isMovePositiveDirection;
     public float alignMoveSpeed;
     public float minAlignMoveSpeed ;
-    private FloatQueue speedQueue;
+    private FloatQueue speedQueue = new FloatQueue(4);
     public float middlePos;
     Vector2 prePos;
     public Rect relativeInputRect;

@@ -10,7 +10,7 @@ public static class SceneBuilder
 {
 	static bool prefabsBuilt;
 	static GameObject listItem;  // a carousel entry: a texture the list moves and hides off screen
-	static int cell;             // own 16x16 GUI cells, counted down from the top of the screen
+	static int cell;             // own 16x16 GUI cells, counted down from the top of the screen (the host counts up)
 
 	/// <summary>Registers scene 0 (menu), 1 (match) and 2 (loading); the screen prefabs are built once.</summary>
 	public static void Register()
@@ -32,12 +32,12 @@ public static class SceneBuilder
 
 	static void Menu()
 	{
-		cell = 0;
 		Logos(Make<TeamLogo>());
 		Make<AudioController>();
 		Make<BillingManager>();
-		Host.CreateBlank("AchievementsHint", typeof(AchievementsHint), typeof(Animation));
-		UIHeadCoin headCoin = Heads();
+		NoShadows(Host.CreateBlank("AchievementsHint", typeof(AchievementsHint), typeof(Animation)));
+		UIHeadVS headVS;
+		UIHeadCoin headCoin = Heads(out headVS);
 		UIWelcomeCreator welcome = Make<UIWelcomeCreator>();
 		UISelectTeamCreator selectTeam = Make<UISelectTeamCreator>();
 		Make<UISettingCreator>();
@@ -45,7 +45,7 @@ public static class SceneBuilder
 		Make<UIStatisticsCreator>();
 		UIChampionshipsCreator championships = Make<UIChampionshipsCreator>();
 		Make<UIAchievementsCreator>();
-		Controller();
+		Controller(headCoin, headVS);
 
 		// Screens start hidden; UIController shows them.
 		UIMainMenu menu = Make<UIMainMenu>();
@@ -93,33 +93,184 @@ public static class SceneBuilder
 		foreach (string f in new[] { "largeLogoNameList", "smallLogoNameList", "nameLogoNameList" }) Set(logo, f, names.Clone());
 	}
 
-	static UIHeadCoin Heads()
+	static UIHeadCoin Heads(out UIHeadVS vs)
 	{
 		UIHeadCoin coin = Make<UIHeadCoin>();
 		Many(coin, "MovieTextures", 2); // ready, not ready
-		UIHeadVS vs = Make<UIHeadVS>();
+		vs = Make<UIHeadVS>();
 		Many(vs, "textureAddScoreNums", 4); // gains of 1, 2, 3 and 6
 		return coin;
 	}
 
-	static UIController Controller()
+	static UIController Controller(UIHeadCoin coin, UIHeadVS vs)
 	{
 		UIController ui = Make<UIController>();
 		Many(ui, "backgroudTextures", Enum.GetValues(typeof(BackgroundType)).Length - 1); // NULL is no texture
-		Set(ui, "uiHeadCoin", UIHeadCoin.instance ?? Find<UIHeadCoin>());
-		Set(ui, "uiHeadVS", Find<UIHeadVS>());
+		Set(ui, "uiHeadCoin", coin);
+		Set(ui, "uiHeadVS", vs);
 		return ui;
 	}
 
 	// ---- scene 1: match ----
 
+	static GameObject playerPrefab;
+
 	static void Match()
 	{
-		cell = 0;
 		Logos(Make<TeamLogo>());
 		Make<AudioController>();
-		Heads();
-		Controller();
+		UIHeadVS headVS;
+		UIHeadCoin headCoin = Heads(out headVS);
+		Controller(headCoin, headVS);
+		Make<UIGameOverCreator>();
+		Make<UIStoreCreator>();
+
+		Stadium stadium = Make<Stadium>();
+		foreach (string f in new[] { "redTeam", "blueTeam", "currentCtrlTeam" }) Set(stadium, f, null); // made by createTeams
+		foreach (string f in new[] { "uiGuessCoinCreator", "uiPrepareCreator" })
+			Set(stadium, f, Host.CreateBlank(f, stadium.GetType().GetField(f).FieldType).GetComponent<MonoBehaviour>());
+		UIPause pause = null;
+		foreach (string f in new[] { "uiPause", "uiSnap", "uiPlaying", "uiQuarter", "uiHalftime", "uiEndDown", "uiSetFormation" })
+		{
+			Component screen = Host.CreateBlank(f, stadium.GetType().GetField(f).FieldType).GetComponent<MonoBehaviour>();
+			Set(stadium, f, screen);
+			if (screen is UIPause) pause = (UIPause)screen;
+			else if (screen.GetType().GetField("uiPause") != null) Set(screen, "uiPause", pause);
+			screen.gameObject.SetActive(false); // shown by UIController
+		}
+		Set(pause, "uiHeadVS", headVS);
+		Many(stadium.uiSetFormation, "txtDescribeList", 3); // run, pass, kick
+		Animated(stadium.uiPlaying, "btTackle", "btJukeLeft", "btJukeRight", "btSpinLeft", "btSpinRight");
+		Animated(stadium.uiSnap, "btChangeLeft", "btChangeRight");
+
+		// The field: Player's in/out rectangles lie one unit either side of the boundary lines;
+		// the goal lines are 50 yards from midfield (TOTAL_YARD_DOWN), the end zones reach the end lines.
+		Rect o = Player.outSideRect, i = Player.inSideRect;
+		Rect field = new Rect((o.x + i.x) / 2f, (o.y + i.y) / 2f, (o.width + i.width) / 2f, (o.height + i.height) / 2f);
+		float goal = MathHelper.yard2meter(Stadium.TOTAL_YARD_DOWN);
+		stadium.boundry = field;
+		stadium.endZoneForward = new Rect(field.x, goal, field.width, field.yMax - goal);
+		stadium.endZoneBack = new Rect(field.x, field.yMin, field.width, field.yMax - goal);
+		Set(stadium, "clothMateiralNames", Enum.GetNames(typeof(TeamName)));
+		stadium.turorialResourceName = typeof(Tutorial).Name;
+		Set(stadium, "playerPrefab", playerPrefab);
+		Set(stadium, "ball", Ball());
+		Ground();
+		foreach (float z in new[] { 1f, -1f }) Posts(z);
+
+		CameraController cam = Make<CameraController>();
+		NoPlayers(cam);
+		Set(cam, "target", null); // followed once play starts
+		cam.inputCurve = new AnimationCurve(new Keyframe(-1f, -1f), new Keyframe(1f, 1f)); // tilt factor -1..1 to offset
+		Camera camera = cam.childCamera.gameObject.AddComponent<Camera>();
+		CameraFlyFollow fly = cam.gameObject.AddComponent<CameraFlyFollow>(); // moves the rig while the ball flies
+		fly.objectToFollow = stadium.ball.transform;
+		fly.enabled = false;
+		Set(cam, "camearFlyFollow", fly);
+		cam.ojEndCamera.SetActive(false); // opened at the end of a play
+		SceneFlag flags = Make<SceneFlag>();
+		Set(flags, "mainCamera", camera);
+		Many(flags, "shadows", 2 * GameData.PLAYER_COUNT);
+		Many(flags, "runPosFlagList", SceneFlag.MAX_RECEIVER_COUNT);
+		Many(flags, "runPosHeadFlagList", SceneFlag.MAX_RECEIVER_COUNT);
+		foreach (Transform t in flags.runPosFlagList) Comp(t.gameObject, typeof(Renderer), true);
+		foreach (Transform t in flags.runPosHeadFlagList) Comp(t.gameObject, typeof(GUITexture), true);
+		flags.ballHolderFlag.gameObject.AddComponent<Animation>();
+		foreach (Transform t in new[] { flags.scrimmageLine, flags.targetLine, flags.userFlag, flags.ballHolderFlag })
+			t.gameObject.SetActive(false); // shown during play
+		foreach (Transform t in flags.runPosFlagList) t.gameObject.SetActive(false);
+		foreach (Transform t in flags.runPosHeadFlagList) t.gameObject.SetActive(false);
+		Set(Make<PathLineFactory>(), "prefabLine", Resources.Load(typeof(PathLine).Name));
+		ToolTips tips = Make<ToolTips>();
+		Many(tips, "allImgAnimations", Array.FindAll(Enum.GetNames(typeof(TipType)), n => n.StartsWith("IMG_")).Length);
+		OperationHint hint = Make<OperationHint>();
+		Set(hint, "uiPlaying", stadium.uiPlaying);
+		Set(hint, "uiSnap", stadium.uiSnap);
+		Set(hint, "mainCamera", camera);
+		Set(hint, "ojPhone", null); // made from Resources when shown
+		Set(hint, "ojFinger", null);
+		Many(Make<BlockerMask>(), "blockerMaskList", GameData.PLAYER_COUNT);
+	}
+
+	/// <summary>The ball: a rigidbody under gravity with a sphere collider, kept from tunnelling through the ground.</summary>
+	static Rigidbody Ball()
+	{
+		GameObject ball = Host.CreateBlank("Ball", typeof(Rigidbody), typeof(SphereCollider), typeof(DontGoThroughThings), typeof(BallState));
+		ball.layer = LayerGetter.getLayer(MyLayer.BALL);
+		ball.GetComponent<SphereCollider>().radius = 0.14f; // its height when set down for a kick-off (KickRole)
+		return ball.GetComponent<Rigidbody>();
+	}
+
+	/// <summary>The ground under the ball's own boundary (BallState), its top at y = 0.</summary>
+	static void Ground()
+	{
+		GameObject ground = Host.CreateBlank("Ground", typeof(BoxCollider));
+		ground.layer = LayerMask.NameToLayer("Ground");
+		Rect r = new Rect(-24.4f, -57.5f, 48.8f, 115f);
+		ground.GetComponent<BoxCollider>().size = new Vector3(r.width, 1f, r.height);
+		ground.transform.position = new Vector3(r.center.x, -0.5f, r.center.y);
+	}
+
+	/// <summary>A trigger between the uprights and above the crossbar (the uprights reach up without end), a metre deep.</summary>
+	static void Posts(float side)
+	{
+		GameObject posts = Host.CreateBlank(side > 0 ? "GoalpostsForward" : "GoalpostsBack", typeof(BoxCollider), typeof(Goalposts));
+		posts.layer = LayerGetter.getLayer(MyLayer.POSTS);
+		Goalposts g = posts.GetComponent<Goalposts>();
+		g.postion = Goalposts.getGoalposts(side > 0 ? AttackDirection.FORWARD : AttackDirection.BACK).postion;
+		BoxCollider box = posts.GetComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(Goalposts.width, 1000f, 1f);
+		posts.transform.position = g.postion + new Vector3(0f, Goalposts.height + box.size.y / 2f, 0f);
+	}
+
+	/// <summary>Players and teams exist only as the stadium makes them: such fields start empty.</summary>
+	static void NoPlayers(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields())
+			if (f.FieldType == typeof(Player) || f.FieldType == typeof(Team)) Set(c, f.Name, null);
+	}
+
+	static void Animated(Component owner, params string[] fields)
+	{
+		foreach (string f in fields) Comp(((Component)Get(owner, f)).gameObject, typeof(Animation), true);
+	}
+
+	static GameObject PlayerPrefab()
+	{
+		GameObject go = (GameObject)Resources.Load(typeof(Player).Name);
+		Player p = go.GetComponent<Player>();
+		NoPlayers(p);
+		AnimationController anim = (AnimationController)Comp(go, typeof(AnimationController), true);
+		Set(p, "animationCtrl", anim);
+		foreach (FieldInfo f in anim.GetType().GetFields())
+			if ((f.FieldType == typeof(GameObject) || f.FieldType == typeof(Transform)) && f.GetValue(anim) == null)
+				f.SetValue(anim, Blank(anim, f.Name, f.FieldType));
+		anim.charactorHolder.AddComponent<Animation>();
+		anim.animationMoveHelper.gameObject.AddComponent<Animation>();
+		Rigidbody body = go.AddComponent<Rigidbody>();
+		body.useGravity = false; // players move by hand on the ground plane
+		Set(p, "colliderHolder", Capsule(p, "colliderHolder", false));
+		Set(p, "triggerHolder", Capsule(p, "triggerHolder", true));
+		p.skinRender.materials = new[] { new Material(), new Material(), new Material() }; // cloth, skin, number
+		Many(p, "skinTextures", 1);
+		Many(p, "clothNumTextures", 2); // user team, opponent
+		// Flick speed 1..12 with its standard middle at 6 (UserPassState) to a pull of -1..1.
+		p.flickCurve = new AnimationCurve(new Keyframe(1f, -1f), new Keyframe(6f, 0f), new Keyframe(12f, 1f));
+		ObjectVisible visible = p.skinRender.gameObject.AddComponent<ObjectVisible>();
+		visible.player = p;
+		return go;
+	}
+
+	static Collider Capsule(Player p, string name, bool trigger)
+	{
+		GameObject go = (GameObject)Resources.Load(name);
+		go.transform.parent = p.transform;
+		go.layer = LayerGetter.getLayer(MyLayer.PLAYER);
+		CapsuleCollider c = go.AddComponent<CapsuleCollider>();
+		c.isTrigger = trigger;
+		c.center = new Vector3(0f, c.height / 2f, 0f); // standing on the ground
+		return c;
 	}
 
 	// ---- prefabs (Resources) ----
@@ -133,7 +284,7 @@ public static class SceneBuilder
 		Comp(listItem, typeof(UIAlignListItem), true);
 
 		foreach (string name in new[] { "UIWelcome", "UISetting" })
-			Host.RegisterResource(name, Resources.Load(name));
+			Host.RegisterResource(name, NoShadows((GameObject)Resources.Load(name)));
 
 		UISelectTeam select = Prefab<UISelectTeam>();
 		Set(select, "ojItemTemplate", listItem);
@@ -170,14 +321,38 @@ public static class SceneBuilder
 		Many(champ, "superbowTeams", 2);
 		Many(champ, "textureMatchResultList", Enum.GetValues(typeof(MatchReulstType)).Length); // none, then win, lose, draw
 		Many(champ.swiper, "swiperItems", 3); // left, middle, right
+		Set(champ.swiper, "uiChampionships", champ);
+		foreach (string f in new[] { "groupTeams", "knockout8in4Teams", "knockout4in2Teams", "superbowTeams" })
+			foreach (UIChampionshipsTeam t in (UIChampionshipsTeam[])Get(champ, f))
+				Comp(t.imgBack.gameObject, typeof(GUITextureScaler), true); // the flag is centred on it
 
 		UIAchievements achievements = Prefab<UIAchievements>();
 		Many(achievements, "items", GameData.ACHIVEMENT_TYPE_COUNT);
+
+		UIPrepare prepare = Prefab<UIPrepare>();
+		foreach (string f in new[] { "btUpgradeList", "propertyList", "txtDescribeUpgradeList", "txtCoinList" })
+			Many(prepare, f, UIUpgrade.nameList.Length);
+		foreach (PropertyTextures p in prepare.propertyList)
+			Many(p, "guiTextures", Enum.GetValues(typeof(UpgradeLevel)).Length - 1);
+		Prefab<UIGuessCoin>();
+		UIGameOver over = Prefab<UIGameOver>();
+		Many(over, "textureResultList", Enum.GetValues(typeof(MatchReulstType)).Length - 1); // win, lose, draw
+		Set(over.uiRating5Star, "uiGameOver", over);
+		foreach (string name in new[] { "phone", "finger" })
+		{
+			GameObject hint = (GameObject)Resources.Load(name);
+			hint.AddComponent<Animation>();
+			Host.RegisterResource(name, hint);
+		}
+		Tutorial tutorial = Prefab<Tutorial>();
+		NoPlayers(tutorial); // it takes the stadium's players
+		tutorial.gameObject.AddComponent<Animation>();
+		playerPrefab = PlayerPrefab();
 	}
 
 	static T Prefab<T>() where T : Component
 	{
-		GameObject go = (GameObject)Resources.Load(typeof(T).Name);
+		GameObject go = NoShadows((GameObject)Resources.Load(typeof(T).Name));
 		Host.RegisterResource(typeof(T).Name, go);
 		return go.GetComponent<T>();
 	}
@@ -186,17 +361,20 @@ public static class SceneBuilder
 
 	static T Make<T>() where T : Component
 	{
-		return Host.CreateBlank(typeof(T).Name, typeof(T)).GetComponent<T>();
+		return NoShadows(Host.CreateBlank(typeof(T).Name, typeof(T))).GetComponent<T>();
 	}
 
-	static T Find<T>() where T : Component
+	/// <summary>Blank texts get no shadow: a shadow needs its materials (MyText.shadowMats), which blanks lack.</summary>
+	static GameObject NoShadows(GameObject go)
 	{
-		foreach (GameObject go in Host.objects)
+		MyText text = go.GetComponent<MyText>();
+		if (text != null && text.txtShadow != null)
 		{
-			T c = go.GetComponent<T>();
-			if (c != null) return c;
+			Object.Destroy(text.txtShadow.gameObject);
+			text.txtShadow = null;
 		}
-		return null;
+		for (int i = 0; i < go.transform.childCount; i++) NoShadows(go.transform.GetChild(i).gameObject);
+		return go;
 	}
 
 	static object Get(object target, string field)
@@ -205,7 +383,7 @@ public static class SceneBuilder
 	}
 
 	/// <summary>Sets a field; a blank child the field was given is dropped.</summary>
-	public static void Set(object target, string field, object value)
+	static void Set(object target, string field, object value)
 	{
 		FieldInfo f = target.GetType().GetField(field);
 		object old = f.GetValue(target);
@@ -242,14 +420,15 @@ public static class SceneBuilder
 	static object Blank(Component owner, string name, Type t)
 	{
 		bool script = typeof(MonoBehaviour).IsAssignableFrom(t);
+		bool plain = t == typeof(GameObject) || t == typeof(Transform);
 		GameObject go;
-		if (Array.IndexOf(Host.objects as GameObject[] ?? new GameObject[0], owner.gameObject) >= 0)
-			go = Host.CreateBlank(name, script || t == typeof(GameObject) || t == typeof(Transform) ? new[] { t }.AsSpan(0, script ? 1 : 0).ToArray() : new[] { t });
+		if (Live(owner.gameObject))
+			go = plain ? Host.CreateBlank(name) : Host.CreateBlank(name, t);
 		else
 		{
 			go = (GameObject)Resources.Load(script ? t.Name : name);
 			go.name = name;
-			if (!script && t != typeof(GameObject) && t != typeof(Transform)) Comp(go, t, true);
+			if (!script && !plain) Comp(go, t, true);
 		}
 		Gui(go);
 		go.transform.parent = owner.transform;
@@ -257,10 +436,21 @@ public static class SceneBuilder
 		return t == typeof(Transform) ? go.transform : Comp(go, t, false);
 	}
 
-	/// <summary>Buttons draw on a GUI texture with a screen cell of their own; texts on a GUI text.</summary>
+	static bool Live(GameObject go)
+	{
+		foreach (GameObject g in Host.objects) if (ReferenceEquals(g, go)) return true;
+		return false;
+	}
+
+	/// <summary>Buttons draw on a GUI texture with a screen cell of their own; texts on a GUI text, without a shadow.</summary>
 	static void Gui(GameObject go)
 	{
-		if (go.GetComponent<MyText>() != null) Comp(go, typeof(GUIText), true);
+		MyText text = go.GetComponent<MyText>();
+		if (text != null)
+		{
+			Comp(go, typeof(GUIText), true);
+			Set(text, "txtShadow", null);
+		}
 		if (go.GetComponent<MyButton>() == null && go.GetComponent<GUITexture>() == null) return;
 		GUITexture g = (GUITexture)Comp(go, typeof(GUITexture), true);
 		if (g.pixelInset.width > 0f) return;

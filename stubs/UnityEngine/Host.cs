@@ -343,16 +343,16 @@ namespace UnityEngine
 		static object Run(MonoBehaviour mb, MethodInfo m, object arg)
 		{
 			try { return m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-			catch (TargetInvocationException e) { Report(e.InnerException); }
-			catch (ArgumentException e) { Report(e); }
+			catch (TargetInvocationException e) { Report(e.InnerException, mb); }
+			catch (ArgumentException e) { Report(e, mb); }
 			return null;
 		}
 
-		static void Report(Exception e)
+		static void Report(Exception e, Object context = null)
 		{
 			lastException = e;
 			string[] stack = (e.StackTrace ?? "").Split('\n');
-			string text = e.GetType().Name + ": " + e.Message;
+			string text = e.GetType().Name + ": " + e.Message + (context != null ? " (" + context.name + ")" : "");
 			int shown = 0;
 			foreach (string line in stack)
 				if (shown < 3 && !line.Contains("System.Reflection.") && !line.Contains("InvokeStub_")) { text += "\n" + line.TrimEnd(); shown++; }
@@ -484,6 +484,8 @@ namespace UnityEngine
 		static Component Singleton(Type t)
 		{
 			if (!typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
+			// Only the game's singletons (a static "instance", as MonoInstance<T> has) are shared.
+			if (t.GetField("instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy) == null) return null;
 			foreach (Component c in comps) if (c.GetType() == t && !c.destroyed) return c;
 			return null;
 		}
