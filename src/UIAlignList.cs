@@ -131,6 +131,7 @@ public class UIAlignList : MonoBehaviour
 		this.init();
 		float offsetedPos = this.getOffsetedPos(this.items[index].transform.position);
 		this.moveAll(-offsetedPos);
+		this.headPos = 0f;
 		if (this.listEventListener != null)
 		{
 			this.listEventListener.onListEndMove(index);

@@ -33,7 +33,7 @@ public static class SceneBuilder
 	static void Menu()
 	{
 		Logos(Make<TeamLogo>());
-		Make<AudioController>();
+		Make<AudioController>().audioMenu.loop = true; // the menu music plays on: the music loop list that settings turn off and on
 		Make<BillingManager>();
 		NoShadows(Host.CreateBlank("AchievementsHint", typeof(AchievementsHint), typeof(Animation)));
 		UIHeadVS headVS;
@@ -67,7 +67,7 @@ public static class SceneBuilder
 		UITeamVS vs = Make<UITeamVS>();
 		Set(vs, "uiMainMenu", menu);
 		Set(menu, "uiTeamVS", vs);
-		Own(vs, "alignList");
+		((UIAlignList)Own(vs, "alignList")).moveType = UIAlignList.MoveType.VERTICAL; // opponents turn up and down (imgUpDown)
 		Set(vs, "prefabItem", listItem);
 		Many(vs, "imgUpDown", 2);
 		Set(vs, "timeList", new[] { 8f }); // the match length of Clock's own example
@@ -132,7 +132,7 @@ public static class SceneBuilder
 		UIPause pause = null;
 		foreach (string f in new[] { "uiPause", "uiSnap", "uiPlaying", "uiQuarter", "uiHalftime", "uiEndDown", "uiSetFormation" })
 		{
-			Component screen = Host.CreateBlank(f, stadium.GetType().GetField(f).FieldType).GetComponent<MonoBehaviour>();
+			Component screen = NoShadows(Host.CreateBlank(f, stadium.GetType().GetField(f).FieldType)).GetComponent<MonoBehaviour>();
 			Set(stadium, f, screen);
 			if (screen is UIPause) pause = (UIPause)screen;
 			else if (screen.GetType().GetField("uiPause") != null) Set(screen, "uiPause", pause);
@@ -153,6 +153,9 @@ public static class SceneBuilder
 		stadium.endZoneBack = new Rect(field.x, field.yMin, field.width, field.yMax - goal);
 		Set(stadium, "clothMateiralNames", Enum.GetNames(typeof(TeamName)));
 		stadium.turorialResourceName = typeof(Tutorial).Name;
+		// The tutorial makes its teams at once (TutorialSnapState) with the user's team attacking: it
+		// snaps, runs, passes and kicks, then TutorialTacklePrepareState turns it to defence.
+		stadium.isUserFirstOffensive = true;
 		Set(stadium, "playerPrefab", playerPrefab);
 		Set(stadium, "ball", Ball());
 		Ground();
@@ -296,6 +299,9 @@ public static class SceneBuilder
 		UIStoreSwiper store = Prefab<UIStoreSwiper>();
 		Many(store, "titles", 3); // store, upgrades, more coins
 		Many(store, "flags", 3);
+		// The swipe area and the slowest snap/flick speed of the other swipers (UIChampionshipsSwiper, UIAchievementsSwiper).
+		store.relativeInputRect = new Rect(0f, 10f / 48f, 1f, 31f / 48f);
+		store.minAlignMoveSpeed = 0.5f;
 		foreach (string f in new[] { "txtItemCountList", "btBuyList", "txtDescribeList", "txtCoinList", "btEquipList" })
 			Many(store.uiStore, f, GameItem.ITEM_COUNT);
 		foreach (string f in new[] { "btUpgradeList", "propertyList", "txtDescribeList", "txtCoinList" })
@@ -307,7 +313,7 @@ public static class SceneBuilder
 
 		UIStatistics stats = Prefab<UIStatistics>();
 		Many(stats, "txtDataStat", GameData.STATISTICS_TYPE_COUNT);
-		GameObject row = (GameObject)Resources.Load(typeof(UIMatchStatItem).Name);
+		GameObject row = NoShadows((GameObject)Resources.Load(typeof(UIMatchStatItem).Name));
 		row.name = "matchStatItem";
 		Comp(row, typeof(UIHideSwitcher), true);
 		Set(Comp(row, typeof(UIHideSwitcher), false), "mainChildTexture", row.GetComponent<UIMatchStatItem>().imgBack);
@@ -328,6 +334,7 @@ public static class SceneBuilder
 
 		UIAchievements achievements = Prefab<UIAchievements>();
 		Many(achievements, "items", GameData.ACHIVEMENT_TYPE_COUNT);
+		NoShadows(achievements.gameObject); // the items' texts
 
 		UIPrepare prepare = Prefab<UIPrepare>();
 		foreach (string f in new[] { "btUpgradeList", "propertyList", "txtDescribeUpgradeList", "txtCoinList" })
@@ -338,6 +345,12 @@ public static class SceneBuilder
 		UIGameOver over = Prefab<UIGameOver>();
 		Many(over, "textureResultList", Enum.GetValues(typeof(MatchReulstType)).Length - 1); // win, lose, draw
 		Set(over.uiRating5Star, "uiGameOver", over);
+		// The rating prompt hides the results screen and shows itself (UIGameOver.ShowUI5Star): they
+		// are siblings under the prefab's root.
+		GameObject overRoot = (GameObject)Resources.Load("UIGameOverRoot");
+		over.uiRating5Star.transform.parent = overRoot.transform;
+		over.transform.parent = overRoot.transform;
+		Host.RegisterResource(typeof(UIGameOver).Name, overRoot);
 		foreach (string name in new[] { "phone", "finger" })
 		{
 			GameObject hint = (GameObject)Resources.Load(name);
@@ -347,6 +360,9 @@ public static class SceneBuilder
 		Tutorial tutorial = Prefab<Tutorial>();
 		NoPlayers(tutorial); // it takes the stadium's players
 		tutorial.gameObject.AddComponent<Animation>();
+		// Taps on the skip button are not tutorial taps (Tutorial.isInInputRect): its rectangle as screen fractions.
+		Rect skip = tutorial.btSkip.guiTexture.GetScreenRect();
+		tutorial.skipButtonRect = new Rect(skip.x / Screen.width, skip.y / Screen.height, skip.width / Screen.width, skip.height / Screen.height);
 		playerPrefab = PlayerPrefab();
 	}
 
