@@ -56,10 +56,20 @@ public class Commands
 		return string.Join("\n", said);
 	}
 
-	/// <summary>Mouse down and up on the centre of the named GUI element (the active one first).</summary>
+	/// <summary>Mouse down and up on the centre of the named GUI element (the active one first);
+	/// "owner/name" picks the one under an object named owner.</summary>
 	public void Tap(string name)
 	{
 		GameObject go = Host.Find(name);
+		int slash = name.IndexOf('/');
+		if (slash > 0)
+		{
+			go = null;
+			foreach (GameObject g in Host.objects)
+				if (g.name == name.Substring(slash + 1) && (go == null || !go.activeInHierarchy))
+					for (Transform t = g.transform.parent; t != null; t = t.parent)
+						if (t.name == name.Substring(0, slash)) { go = g; break; }
+		}
 		GUIElement e = go == null ? null : (GUIElement)go.guiTexture ?? go.guiText;
 		if (e == null)
 		{

@@ -183,7 +183,9 @@ public static class SceneBuilder
 			t.gameObject.SetActive(false); // shown during play
 		foreach (Transform t in flags.runPosFlagList) t.gameObject.SetActive(false);
 		foreach (Transform t in flags.runPosHeadFlagList) t.gameObject.SetActive(false);
-		Set(Make<PathLineFactory>(), "prefabLine", Resources.Load(typeof(PathLine).Name));
+		GameObject line = (GameObject)Resources.Load(typeof(PathLine).Name);
+		line.AddComponent<MeshFilter>(); // PathLine builds its strip into it
+		Set(Make<PathLineFactory>(), "prefabLine", line);
 		ToolTips tips = Make<ToolTips>();
 		Many(tips, "allImgAnimations", Array.FindAll(Enum.GetNames(typeof(TipType)), n => n.StartsWith("IMG_")).Length);
 		OperationHint hint = Make<OperationHint>();

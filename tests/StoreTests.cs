@@ -86,9 +86,8 @@ public class StoreTests
 		GameRun run = Menu(0, "wait 0");
 		Assert.Contains("[screen] UIStoreCreator", run.Run("tap btMoreCoins", "wait 2"));
 		Assert.Equal(UIStoreSwiper.ShowPosType.RIGHT, UIStoreSwiper.instance.currentPosType);
-		// The store's item panel holds buttons of the same field name, so the click goes to the shown panel's own button.
-		Rect buy = UIStoreSwiper.instance.uiMoreCoins.btBuyList[1].guiTexture.GetScreenRect();
-		Assert.Contains("[ads] pay 1 requested: unpaid", run.Run(FormattableString.Invariant($"click {buy.center.x} {buy.center.y}"), "wait 1"));
+		// The store's item panel holds buttons of the same field name, so the tap names the panel.
+		Assert.Contains("[ads] pay 1 requested: unpaid", run.Run("tap uiMoreCoins/btBuyList1", "wait 1"));
 		Assert.Equal(0, GameData.coins);
 		Assert.False(GameController.getAdFree());
 
