@@ -1055,13 +1055,13 @@ public class FormationController
 		Formation formation = new Formation();
 
 		float line = attackTeam.getGoalLine();
-		// afterEndzoneLine lies 5 yards beyond the goal line in the attack direction. That is +z
-		// when attacking BACK and -z otherwise, matching getPosZ.
+		// afterEndzoneLine lies 5 yards beyond the goal line in the attack direction. That is -z
+		// when attacking BACK and +z otherwise, matching getPosZ.
 		float afterEndzoneLine;
 		if (attackDirection == AttackDirection.BACK)
-			afterEndzoneLine = line + MathHelper.yard2meter(5f);
-		else
 			afterEndzoneLine = line - MathHelper.yard2meter(5f);
+		else
+			afterEndzoneLine = line + MathHelper.yard2meter(5f);
 		
 		formation.userIndex = presetFormation.userIndex;
 		formation.targetIndexList = presetFormation.targetIndexList;
@@ -1265,27 +1265,27 @@ public class FormationController
 	}
 	
 	/// <summary>
-	/// True when y lies past line in the attack direction: greater when attacking BACK, smaller
+	/// True when y lies past line in the attack direction: smaller when attacking BACK, greater
 	/// otherwise. A point exactly on the line is not beyond it.
 	/// </summary>
 	private static bool isBeyondLine(AttackDirection attackDirection, float line, float y)
 	{
 		if (attackDirection == AttackDirection.BACK)
-			return y > line;
-		else
 			return y < line;
+		else
+			return y > line;
 	}
 	
 	/// <summary>
-	/// Turns yards forward from a reference line into a signed meter offset: positive z when
-	/// attacking BACK, negative otherwise.
+	/// Turns yards forward from a reference line into a signed meter offset: negative z when
+	/// attacking BACK, positive otherwise.
 	/// </summary>
 	private static float getPosZ(AttackDirection attackDirection, float y)
 	{
 		if (attackDirection == AttackDirection.BACK)
-			return MathHelper.yard2meter(y);
-		else
 			return -MathHelper.yard2meter(y);
+		else
+			return MathHelper.yard2meter(y);
 	}
 	
 	/// <summary>

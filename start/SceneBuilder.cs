@@ -98,6 +98,7 @@ public static class SceneBuilder
 		UIHeadCoin coin = Make<UIHeadCoin>();
 		Many(coin, "MovieTextures", 2); // ready, not ready
 		vs = Make<UIHeadVS>();
+		vs.gameObject.AddComponent<Animation>(); // the score pop-ups
 		Many(vs, "textureAddScoreNums", 4); // gains of 1, 2, 3 and 6
 		return coin;
 	}
@@ -275,6 +276,7 @@ public static class SceneBuilder
 		CapsuleCollider c = go.AddComponent<CapsuleCollider>();
 		c.isTrigger = trigger;
 		c.center = new Vector3(0f, c.height / 2f, 0f); // standing on the ground
+		go.AddComponent<ColliderEvent>().player = p; // the roles find the player behind a collider through it
 		return c;
 	}
 

@@ -58,10 +58,18 @@ namespace UnityEngine
 				else
 				{
 					ContactPoint[] contacts = { new ContactPoint { point = point } };
-					Host.Send(a.gameObject, "OnCollisionEnter", new Collision { collider = b, contacts = contacts });
-					Host.Send(b.gameObject, "OnCollisionEnter", new Collision { collider = a, contacts = contacts });
+					Collide(a, new Collision { collider = b, contacts = contacts });
+					Collide(b, new Collision { collider = a, contacts = contacts });
 				}
 			}
+		}
+
+		/// <summary>A collision reaches the collider's object and, as in Unity, the object of the rigidbody it is attached to.</summary>
+		static void Collide(Collider c, Collision collision)
+		{
+			Host.Send(c.gameObject, "OnCollisionEnter", collision);
+			Rigidbody body = c.attachedRigidbody;
+			if (body != null && body.gameObject != c.gameObject) Host.Send(body.gameObject, "OnCollisionEnter", collision);
 		}
 
 		/// <summary>Whether two world shapes overlap, and the point midway between their nearest surface points.</summary>
