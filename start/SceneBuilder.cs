@@ -98,7 +98,12 @@ public static class SceneBuilder
 		UIHeadCoin coin = Make<UIHeadCoin>();
 		Many(coin, "MovieTextures", 2); // ready, not ready
 		vs = Make<UIHeadVS>();
-		vs.gameObject.AddComponent<Animation>(); // the score pop-ups
+		Animation popUps = vs.gameObject.AddComponent<Animation>(); // the score pop-ups write the new score as they end
+		foreach (string side in new[] { "opponent", "user" })
+		{
+			AnimationClip clip = popUps.GetClip("ui_headvs_" + side + "_add_score2");
+			clip.AddEvent(new AnimationEvent { functionName = "onAddScoreAnimOver", time = clip.length, intParameter = side == "user" ? 1 : 0 });
+		}
 		Many(vs, "textureAddScoreNums", 4); // gains of 1, 2, 3 and 6
 		return coin;
 	}
@@ -140,6 +145,9 @@ public static class SceneBuilder
 			screen.gameObject.SetActive(false); // shown by UIController
 		}
 		Set(pause, "uiHeadVS", headVS);
+		// Half time shows the pause screen without its title and buttons (UIHalftime): they are the pause screen's.
+		Under(pause.gameObject, stadium.uiHalftime.imgPauseTitle, stadium.uiHalftime.ojPauseButtons);
+		Under(stadium.uiHalftime.ojPauseButtons, pause.btResume, pause.btRestart, pause.btMenu);
 		Many(stadium.uiSetFormation, "txtDescribeList", 3); // run, pass, kick
 		Animated(stadium.uiPlaying, "btTackle", "btJukeLeft", "btJukeRight", "btSpinLeft", "btSpinRight");
 		Animated(stadium.uiSnap, "btChangeLeft", "btChangeRight");
@@ -254,6 +262,13 @@ public static class SceneBuilder
 				f.SetValue(anim, Blank(anim, f.Name, f.FieldType));
 		anim.charactorHolder.AddComponent<Animation>();
 		anim.animationMoveHelper.gameObject.AddComponent<Animation>();
+		// The dash clips carry the player forward by the dash's length at its hit time (TackleRole's dash tables).
+		foreach (string dash in new[] { "Move_footballer_dash_middle_", "Move_footballer_dash_middle_hold" })
+		{
+			AnimationClip clip = new AnimationClip { name = dash };
+			clip.SetCurve("", typeof(Transform), "localPosition.z", new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(TackleRole.dashTimeList[0], TackleRole.dashLengthList[0])));
+			Host.RegisterResource(dash, clip);
+		}
 		Rigidbody body = go.AddComponent<Rigidbody>();
 		body.useGravity = false; // players move by hand on the ground plane
 		Set(p, "colliderHolder", Capsule(p, "colliderHolder", false));
@@ -263,6 +278,10 @@ public static class SceneBuilder
 		Many(p, "clothNumTextures", 2); // user team, opponent
 		// Flick speed 1..12 with its standard middle at 6 (UserPassState) to a pull of -1..1.
 		p.flickCurve = new AnimationCurve(new Keyframe(1f, -1f), new Keyframe(6f, 0f), new Keyframe(12f, 1f));
+		// The ball in the hand: a pass leaves it 1.8 above where it lands at the pass distance (UserPassState's throw speed).
+		p.ballTransform.localPosition = new Vector3(0f, 1.8f, 0f);
+		CapsuleCollider shape = (CapsuleCollider)p.colliderHolder;
+		p.skinRender.localBounds = new Bounds(shape.center, new Vector3(2f * shape.radius, shape.height, 2f * shape.radius)); // the body the camera sees
 		ObjectVisible visible = p.skinRender.gameObject.AddComponent<ObjectVisible>();
 		visible.player = p;
 		return go;

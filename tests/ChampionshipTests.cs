@@ -15,7 +15,7 @@ public class ChampionshipTests
 	/// <summary>The toss (helmet), then receive when it is won or Next after the opponent's choice: the prepare screen.</summary>
 	static string Toss(GameRun run)
 	{
-		run.Run("tap btHelmet", "wait 8"); // the spin stops within about 7 s
+		run.Run("tap btHelmet", "wait 8"); // the spin stops within about 6 s
 		return run.Run(MonoInstance<UIGuessCoin>.instance.btReceive.gameObject.active ? "tap btReceive" : "tap btNext", "wait 3");
 	}
 
@@ -47,7 +47,7 @@ public class ChampionshipTests
 	public void LeavingAtTheTossShowsTheSameTossOnReturn()
 	{
 		GameRun run = AtTheToss();
-		run.Run("tap btHelmet", "wait 8"); // the spin stops within about 7 s
+		run.Run("tap btHelmet", "wait 8"); // the spin stops within about 6 s
 		UIGuessCoin coin = MonoInstance<UIGuessCoin>.instance;
 		string result = coin.txtGuessResult.guiText.text, choice = coin.txtGuessDescribe.guiText.text;
 		bool won = coin.btReceive.gameObject.active;
@@ -64,15 +64,17 @@ public class ChampionshipTests
 	}
 
 	[Fact]
-	public void AMatchLeftFromThePauseResumesPausedAtTheSavedDown()
+	public void AMatchLeftFromThePauseResumesPausedAtTheDownSavedAfterThePlay()
 	{
 		GameRun run = AtTheToss();
 		Toss(run);
-		run.Run("tap btPlay", "wait 3");
+		run.Run("tap btPlay", "wait 20"); // the kick-off is played and its down ends (saved)
 		Stadium stadium = MonoInstance<Stadium>.instance;
-		int down = stadium.downCount;
+		Assert.True(stadium.stateMachine.isInState(StadiumEndDownState.getInstance()));
+		int down = stadium.downCount, line = Mathf.RoundToInt(stadium.scrimmageLine), time = stadium.clock.getCurrentTime();
 		bool attacking = stadium.blueTeam.isOffensive;
-		Assert.Contains("[screen] UIPause", run.Run("key Escape", "wait 2"));
+		GameStep step = stadium.gameStep;
+		Assert.Contains("[screen] UIPause", run.Run("click 480 320", "wait 3", "key Escape", "wait 2")); // the next down, paused
 		run.Run("tap btMenu", "wait 5");
 
 		GameRun later = GameRun.Launch(run.SaveFolder);
@@ -83,7 +85,10 @@ public class ChampionshipTests
 		stadium = MonoInstance<Stadium>.instance;
 		Assert.True(stadium.isGamePause && stadium.stateMachine.isInState(StadiumPauseState.getInstance()));
 		Assert.Equal(down, stadium.downCount);
+		Assert.InRange(stadium.scrimmageLine, line - 1f, line + 1f); // saved in whole metres
+		Assert.Equal(time, stadium.clock.getCurrentTime());
 		Assert.Equal(attacking, stadium.blueTeam.isOffensive);
+		Assert.Equal(step, stadium.gameStep);
 		Assert.DoesNotContain("[screen] UIPause", later.Run("tap btResume", "wait 1"));
 		Assert.False(stadium.isGamePause);
 	}

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: the Animation component. Every clip asked for exists as a blank clip;
-// states are made on first use and Animation.Advance moves their time each frame.
+// Stand-in for the Unity engine: the Animation component. Every clip asked for exists: the clip registered as a
+// resource under its name (art the scene gives), else a blank clip; states are made on first use and Animation.Advance moves their time each frame.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -26,7 +26,8 @@ namespace UnityEngine
 			get
 			{
 				foreach (AnimationState s in states) if (s.name == name) return s;
-				return AddState(new AnimationClip { name = name }, name);
+				Object art;
+				return AddState(Host.resources.TryGetValue(name, out art) && art is AnimationClip ? (AnimationClip)art : new AnimationClip { name = name }, name);
 			}
 		}
 
@@ -92,13 +93,24 @@ namespace UnityEngine
 		/// <summary>Kept for the callers; blank clips need no syncing.</summary>
 		public void SyncLayer(int layer) { }
 
-		/// <summary>Advances every enabled state of every enabled Animation on an active object; run by the frame loop each frame.</summary>
+		/// <summary>Advances every enabled state of every enabled Animation on an active object, sending the clip events
+		/// its time passes; run by the frame loop each frame.</summary>
 		internal static void Advance(float dt)
 		{
 			foreach (Animation a in new List<Animation>(Host.Live<Animation>()))
 			{
 				if (!a.enabled) continue;
-				foreach (AnimationState s in a.states) if (s.enabled) s.Advance(dt);
+				List<AnimationState> states = a.states;
+				for (int i = 0; i < states.Count; i++)
+				{
+					AnimationState s = states[i];
+					if (!s.enabled) continue;
+					float from = s.time, to = from + dt * s.speed;
+					s.Advance(dt);
+					s.clip.Sample(a.transform, s.enabled ? s.time : to);
+					foreach (AnimationEvent e in s.clip.events)
+						if (e.time > from && e.time <= to) Host.Send(a.gameObject, e.functionName, e.intParameter);
+				}
 			}
 		}
 	}

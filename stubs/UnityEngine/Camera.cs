@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: a perspective camera. WorldToScreenPoint projects from its transform, and
-// Camera.UpdateVisibility tells renderers when they come into or leave every camera's view.
+// Camera.UpdateVisibility tells renderers when any corner of their box (a skinned mesh's localBounds, else their
+// position) comes into or leaves every camera's view.
 using System;
 using System.Collections.Generic;
 
@@ -33,7 +34,7 @@ namespace UnityEngine
 				if (!r.enabled) continue;
 				foreach (Camera c in cameras)
 				{
-					if (c.Sees(r.transform.position)) { now.Add(r); break; }
+					if (c.Sees(r)) { now.Add(r); break; }
 				}
 			}
 			HashSet<Renderer> before = visible;
@@ -42,6 +43,17 @@ namespace UnityEngine
 				if (!now.Contains(r) && r != null) Host.Send(r.gameObject, "OnBecameInvisible", null);
 			foreach (Renderer r in now)
 				if (!before.Contains(r)) Host.Send(r.gameObject, "OnBecameVisible", null);
+		}
+
+		bool Sees(Renderer r)
+		{
+			Bounds b = r is SkinnedMeshRenderer ? ((SkinnedMeshRenderer)r).localBounds : new Bounds();
+			for (int i = 0; i < 8; i++)
+			{
+				Vector3 corner = Vector3.Scale(b.size * 0.5f, new Vector3((i & 1) == 0 ? -1f : 1f, (i & 2) == 0 ? -1f : 1f, (i & 4) == 0 ? -1f : 1f));
+				if (Sees(r.transform.position + r.transform.rotation * (b.center + corner))) return true;
+			}
+			return false;
 		}
 
 		bool Sees(Vector3 position)

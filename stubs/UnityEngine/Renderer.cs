@@ -19,6 +19,9 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer
 	{
+		/// <summary>The box the mesh fills in the renderer's own space; the scene gives it, as blank art has no mesh.
+		/// The cameras see the renderer when a corner of this box is in view.</summary>
+		public Bounds localBounds { get; set; }
 	}
 
 	public class TrailRenderer : Renderer
