@@ -122,8 +122,16 @@ public class Commands
 		if (ui == null) return;
 		UIBase shown = ui.isShowingPopUp && ui.uiPopUp != null ? ui.uiPopUp : ui.currentUI;
 		string now = shown == null ? null : shown.GetType().Name;
-		if (now != screen && now != null) Say("[screen] " + now);
+		if (now != screen && now != null) Say("[screen] " + now + Head(ui.uiHeadVS));
 		screen = now;
+	}
+
+	/// <summary>What the match's head shows: score, down and distance, quarter and time.</summary>
+	static string Head(UIHeadVS head)
+	{
+		if (head == null || !head.gameObject.activeInHierarchy || Stadium.instance == null) return "";
+		return "  (score " + head.txtUserScore.guiText.text + ":" + head.txtOpponentScore.guiText.text + ", " + head.txtDown.guiText.text
+			+ ", quarter " + head.txtQuarter.guiText.text + ", time " + head.txtTime.guiText.text + ")";
 	}
 
 	void Say(string line)

@@ -39,7 +39,7 @@ public class MatchTests
 	public void TheKickOffIsReturnedToAFirstDownWhereTheReturnerFell()
 	{
 		GameRun run = Prepared();
-		Assert.Contains("[screen] UIPrepareCreator\n[screen] UISnap", run.Output.ToString());
+		Assert.Matches(@"\[screen\] UIPrepareCreator.*\n\[screen\] UISnap", run.Output.ToString());
 		Stadium stadium = MonoInstance<Stadium>.instance;
 		Assert.Equal(GameStep.KICK_OFF, stadium.gameStep);
 		Assert.Contains("[screen] UIPlaying", run.Run("click 480 320", "wait 1"));

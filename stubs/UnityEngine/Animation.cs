@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the Animation component. Every clip asked for exists: the clip registered as a
-// resource under its name (art the scene gives), else a blank clip; states are made on first use and Animation.Advance moves their time each frame.
+// resource under its name (art the scene gives), else a blank clip; states are made on first use and
+// Animation.Advance moves their time each frame.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

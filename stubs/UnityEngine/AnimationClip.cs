@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: an animation clip of fixed length (1 second), blank (no motion) unless the scene
-// gives it position curves (SetCurve), which Animation.Advance samples. Blank art holds no events: the scene adds the ones the game's methods wait for (AddEvent), and Animation.Advance
-// sends each when a playing state's time passes it.
+// gives it position curves (SetCurve), which Animation.Advance samples. Blank art holds no events: the scene adds
+// the ones the game's methods wait for (AddEvent), and Animation.Advance sends each when a playing state's time
+// passes it.
 using System;
 using System.Collections.Generic;
 
