@@ -105,6 +105,8 @@ public static class SceneBuilder
 			clip.AddEvent(new AnimationEvent { functionName = "onAddScoreAnimOver", time = clip.length, intParameter = side == "user" ? 1 : 0 });
 		}
 		Many(vs, "textureAddScoreNums", 4); // gains of 1, 2, 3 and 6
+		vs.txtQuarter.guiText.text = "1"; // the prefab's own texts: the game writes them from the second quarter on
+		vs.txtQuarterPostfix.guiText.text = "ST";
 		return coin;
 	}
 

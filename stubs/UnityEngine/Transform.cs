@@ -19,6 +19,13 @@ namespace UnityEngine
 		internal void SetParent(Transform np, bool keepWorld)
 		{
 			if (ReferenceEquals(np, p)) return;
+			for (Transform a = np; (object)a != null; a = a.p)
+				if (ReferenceEquals(a, this))
+				{
+					// The hierarchy stays a tree: a parent under this transform would make a loop.
+					Debug.LogError("Transform '" + go.name + "' cannot be parented under '" + np.go.name + "', which is itself or its child");
+					return;
+				}
 			Vector3 wp = position, ws = lossyScale;
 			Quaternion wr = rotation;
 			if ((object)p != null) p.children.RemoveAll(c => ReferenceEquals(c, this));
