@@ -687,10 +687,10 @@ public class AnimationController : MonoBehaviour
         }
         charactorHolder.animation.CrossFade(tripName, 0.1f);
 
-        // isTriping is already set, so the recover call clears it again. The trip therefore only
-        // takes effect for startAnimationMove when no move was active; otherwise isTriping ends
-        // false.
+        // isTriping is already set, so the recover call may clear it; it is set again so that
+        // startAnimationMove always applies the trip direction.
         recoverFromAnimationMove();
+        this.isTriping = true;
         startAnimationMove(moveTripName);
 
         currentOnceAnimName = tripName;
