@@ -84,7 +84,10 @@ public class BlockedRole : BaseRole
 			// Both players get the same random delay, so the blocker and the blocked switch roles
 			// together.
 			player.delayChangeRole(RoleType.GET_RID_OF_RESIST,delayTime);
-			player.getWhoResistMe().delayChangeRole(RoleType.BE_GOTTEN_RID_OF_RESIST,delayTime);
+			Player playerResistMe = player.getWhoResistMe();
+			if (playerResistMe != null) {
+				playerResistMe.delayChangeRole(RoleType.BE_GOTTEN_RID_OF_RESIST,delayTime);
+			}
 		}
 	}
 
