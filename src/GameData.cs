@@ -330,6 +330,10 @@ public class GameData
 		// 0.
 		TeamName team = userTeam;
 		PlayerPrefs1.DeleteAll ();
+		matchUserTeamList.Clear ();
+		matchOpponentList.Clear ();
+		matchResultList.Clear ();
+		matchSeasonList.Clear ();
 		// Re-reading after DeleteAll loads the defaults into memory, for example 2 of each item
 		// and season 1.
 		readAllData ();
