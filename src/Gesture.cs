@@ -223,7 +223,7 @@ public class Gesture
 
             flickDirection = direction.normalized;
             // Pixels per second over the whole swipe.
-            flickSpeed = direction.magnitude / timeCounter;
+            flickSpeed = direction.magnitude / Mathf.Max(timeCounter, Time.deltaTime);
             // Splits by the diagonals y = x and y = -x: (10, 3) is RIGHT and (3, 10) is UP. An
             // exact diagonal such as (5, 5) falls through to DOWN.
             if (y < x && y > -x) type = GestureType.RIGHT;
