@@ -424,6 +424,7 @@ public class MathHelper
         if (Mathf.Abs(speed_target - speed_me) < 0.01f)
         {
             // With equal speeds a is zero and the equation becomes linear: x = L / (2 cos(angle)).
+            if (Mathf.Cos(angle * Mathf.Deg2Rad) <= 0) return res;
             float unitTime = lineTarget2Me / (2 * (Mathf.Cos(angle * Mathf.Deg2Rad)));
             res = target.transform.position + aircraftDirection * unitTime;
             canHit = true;
@@ -449,7 +450,7 @@ public class MathHelper
             float x1 = (-b + temp) / (2 * a);
             float x2 = (-b - temp) / (2 * a);
 
-            // This value is kept when both roots are negative.
+            // Replaced by a non-negative root; with none, the current position is returned.
             float thatTime = 1.0f;
 
             if (x1 >= 0 && x2 >= 0)
@@ -465,6 +466,7 @@ public class MathHelper
             {
                 thatTime = x2;
             }
+            else return res;
 
             res = target.position + aircraftDirection * thatTime;
             canHit = true;
@@ -495,6 +497,7 @@ public class MathHelper
 
         if (Mathf.Abs(speed_target - speed_me) < 0.01f)
         {
+            if (Mathf.Cos(angle * Mathf.Deg2Rad) <= 0) return res;
             float unitTime = lineTarget2Me / (2 * (Mathf.Cos(angle * Mathf.Deg2Rad)));
             res = targetPos + targetDirection * unitTime;
             return res;
@@ -531,6 +534,7 @@ public class MathHelper
             {
                 thatTime = x2;
             }
+            else return res;
 
             res = targetPos + targetDirection * thatTime;
         }
