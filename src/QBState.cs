@@ -44,8 +44,7 @@ public class QBPassPrepareState : State<QBRole>
 
         if (telegram.message == MessageType.MSG_PASS_TO_ME)
         {
-            // The receiver who asked becomes the wanted target, though QBPassState.enter then
-            // picks a random receiver and overwrites it.
+            // The receiver who asked becomes the wanted target that QBPassState.enter keeps.
             owner.wantedPassTo = telegram.sender;
             owner.stateMachine.changeState(QBPassState.getInstance());
             return;
@@ -273,7 +272,7 @@ public class QBJukeRightState : State<QBRole>
 }
 
 /// <summary>
-/// Throws after a short windup delay, aiming at a random receiver with random angle and distance
+/// Throws after a short windup delay, aiming at the requested or a random receiver with random angle and distance
 /// error.
 /// </summary>
 public class QBPassState : State<QBRole>
@@ -310,7 +309,10 @@ public class QBPassState : State<QBRole>
     {
         // Random.Range with int bounds excludes the upper bound, so any index in the list can be
         // picked; an empty list throws.
-        owner.wantedPassTo = owner.player.team.ballReceivers[UnityEngine.Random.Range(0, owner.player.team.ballReceivers.Count)];
+        if (owner.wantedPassTo == null)
+        {
+            owner.wantedPassTo = owner.player.team.ballReceivers[UnityEngine.Random.Range(0, owner.player.team.ballReceivers.Count)];
+        }
         owner.animationCtrl.pass();
 
         if (owner.wantedPassTo != null)
@@ -347,8 +349,8 @@ public class QBPassState : State<QBRole>
     }
 
     /// <summary>
-    /// Finds where a ray from startPos meets the boundary rectangle; the x test uses half the
-    /// width, so the field is taken as centred on x = 0 from startPos.
+    /// Finds where a ray from startPos meets the boundary rectangle; the x test measures from
+    /// startPos to the side lines.
     /// </summary>
     public Vector3 getHitBoundryPos(Vector3 startPos,Vector3 direction,Rect boundry)
     {
@@ -360,14 +362,14 @@ public class QBPassState : State<QBRole>
             float angle = Vector3.Angle(direction, Vector3.right);
             // Dividing by the cosine turns distance along x into distance along the ray; near 90
             // degrees this gets very large, and the z hit is used then.
-            float distance = boundry.width * 0.5f / Mathf.Cos(angle * Mathf.Deg2Rad);
+            float distance = (boundry.xMax - startPos.x) / Mathf.Cos(angle * Mathf.Deg2Rad);
             posX = startPos + direction * distance;
         }
         else
         {
             //with x nagative
             float angle = Vector3.Angle(direction, -Vector3.right);
-            float distance = boundry.width * 0.5f / Mathf.Cos(angle * Mathf.Deg2Rad);
+            float distance = (startPos.x - boundry.xMin) / Mathf.Cos(angle * Mathf.Deg2Rad);
             posX = startPos + direction * distance;
         }
 
