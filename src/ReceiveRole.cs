@@ -119,6 +119,10 @@ public class ReceiveRole : BaseRole
         if(GameData.isInTutorial)
         {
             currentReceiveType = 5;
+            receiveHeight = receiveAnimOffsetList[currentReceiveType].y;
+            receiveAnimTime = receiveAnimTimeList[currentReceiveType];
+            receiveAnimHorizontalOffset = MathHelper.vector3To2(receiveAnimOffsetList[currentReceiveType]);
+            timeLeftBallFly = MathHelper.getBallFlyTime(ballVelocity.y, ballPosition.y, receiveHeight);
             BallState.instance.notFallGround();
         }
 
