@@ -50,8 +50,9 @@ public class ResistExtraRole : BaseRole
 	{
 		if(target == null)
 		{
-			// Falls through to the state update the same frame even after switching to WAIT.
+			// Switches to WAIT and skips the state update this frame.
 			player.changeRole(RoleType.WAIT);
+			return;
 		}
 		stateMachine.update(deltaTime);
 	}
@@ -107,9 +108,9 @@ public class ResistExtraRole : BaseRole
         {
             if(Vector3.Dot(target.transform.forward, transform.position - target.transform.position) < 0)
             {
-                // Gives the facing direction itself, not a position, when this player is behind
+                // Aims one unit ahead of the target when this player is behind
                 // the target.
-                return target.transform.forward;
+                return target.transform.position + target.transform.forward;
             }
         }
         Vector3 faceTargetDestination = target.transform.position + target.transform.forward * offsetPursueFromTagetForward;
