@@ -58,6 +58,7 @@ public class ResistRole : BaseRole
 		if(target == null)
 		{
 			player.changeRole(RoleType.WAIT);
+			return;
 		}
 		stateMachine.update(deltaTime);
 	}
