@@ -104,8 +104,13 @@ public class RunPosRole : BaseRole
 	public override void exit ()
 	{
 		// Removing the player here keeps ballReceivers matched with the Add in enter; the static
-		// runToNotReceivedCount is not decremented on exit.
+		// runToNotReceivedCount drops this receiver's increment on exit.
 		player.team.ballReceivers.Remove (player);
+		if(isPreRunNotReceived)
+		{
+			runToNotReceivedCount --;
+			isPreRunNotReceived = false;
+		}
 		MonoInstance<SceneFlag>.instance.hideRunPosFlag (flagIndex);
 	}
 	// flag for animationCtrl play , sometimes, this role need to play different animation than parent role
