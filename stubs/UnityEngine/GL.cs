@@ -12,6 +12,7 @@ namespace UnityEngine
 		public static void Vertex(Vector3 v) { }
 		public static void Vertex3(float x, float y, float z) { }
 		public static void LoadIdentity() { }
+		public static void LoadOrtho() { }
 		public static void PushMatrix() { }
 		public static void PopMatrix() { }
 	}
