@@ -184,7 +184,7 @@ public class TestReceiveBall : MonoBehaviour {
 		destination -= rotationTmp * MathHelper.vector2To3(receiveAnimHorizontalOffset);		
 		
 		// Run time is what is left of the flight after the turn and the catch animation. A short
-		// flight can make this zero or negative, and the speed check below then gives odd results.
+		// flight can make this zero or negative, and then the run is not possible.
 		receivingRunTime = deltaTime - receiveAnimTime - turnTime;
 		receivingRunDistance = Vector3.Distance(destination, startReceivePos);
 		
@@ -192,7 +192,7 @@ public class TestReceiveBall : MonoBehaviour {
 		// 0.5 gives a margin: the needed speed plus 0.5 must not be above MAX_SPEED.
 		float speedTmp = receivingRunDistance/ receivingRunTime + 0.5f;
 		
-		if(speedTmp > MAX_SPEED)
+		if(receivingRunTime <= 0 || speedTmp > MAX_SPEED)
 		{
 			return false;
 		}
@@ -229,7 +229,7 @@ public class TestReceiveBall : MonoBehaviour {
 		float speedTmp = Vector3.Distance(destination, startReceivePos)/ receivingRunTime + 0.5f;
 		print ("receivingRunTime: " + receivingRunTime + "  speedTmp: " + speedTmp);
 		
-		if(speedTmp > MAX_SPEED)
+		if(receivingRunTime <= 0 || speedTmp > MAX_SPEED)
 		{
 			return false;
 		}
