@@ -5,6 +5,7 @@ public class TutorialRunState : State<Tutorial> {
     private static TutorialRunState instance;
 
     private string strInfo = "Tilt device left/right to steer.";
+    private bool isFadeDone = false;
 
     private TutorialRunState() {}  
     public static TutorialRunState getInstance() {
@@ -16,6 +17,7 @@ public class TutorialRunState : State<Tutorial> {
     public override void enter(Tutorial owner) {
         owner.strInfo = strInfo;
         owner.isShowOperation = true;
+        isFadeDone = false;
 
         // Every action button is disabled here; the action steps later turn them on one at a time.
         UIPlaying.setButtonState(owner.btJukeLeft, false);
@@ -30,6 +32,7 @@ public class TutorialRunState : State<Tutorial> {
     public override void onMessage(Tutorial owner, Telegram telegram)
     {
         if (telegram.message == MessageType.MSG_UI_CHANGE_EXIT) {
+            isFadeDone = true;
             owner.animation.Play(owner.strInfoAnimIn);
         }
         else if (telegram.message == MessageType.MSG_UI_CHANGE_HALF) {
@@ -51,8 +54,8 @@ public class TutorialRunState : State<Tutorial> {
     }
 
     public override void update(Tutorial owner, float deltaTime) {
-        // The step moves on as soon as no animation is playing.
-        if (!owner.animation.isPlaying) {
+        // Once the UI fade has ended, the step moves on as soon as no animation is playing.
+        if (isFadeDone && !owner.animation.isPlaying) {
             owner.stateMachine.changeState(TutorialRunSteerState.getInstance());
         }
     }
