@@ -157,7 +157,7 @@ public class UIAchievementsSwiper : MonoBehaviour
 					this.prepareAlignMove();
 				}
 			}
-			else if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+			else
 			{
 				if (Input.GetMouseButtonDown(0))
 				{
@@ -389,9 +389,9 @@ public class UIAchievementsSwiper : MonoBehaviour
 		{
 			return;
 		}
-		// The target is pos itself, while setTo and Start treat page positions as positive headPos
-		// values; both conventions meet here.
-		float num = (float)pos * 1f;
+		// The target is -pos, matching the negative headPos values at which pages sit in setTo and
+		// prepareAlignMove.
+		float num = -(float)pos * 1f;
 		this.remainLengthToAlign = num - this.headPos;
 		if (this.remainLengthToAlign > 0f)
 		{
@@ -419,7 +419,7 @@ public class UIAchievementsSwiper : MonoBehaviour
 		{
 			this.listEventListener.onListEndMove(this.currentPos);
 		}
-		this.headPos = (float)this.currentPos * 1f;
+		this.headPos = -(float)this.currentPos * 1f;
 		for (int i = 0; i < this.swiperItems.Length; i++)
 		{
 			Transform item = this.swiperItems[i];
