@@ -97,6 +97,7 @@ public class UIAlignList : MonoBehaviour
 			UnityEngine.Object.Destroy(this.items[i].gameObject);
 		}
 		this.items.Clear();
+		this.isInit = false;
 	}
 
 	public void addItem(UIAlignListItem item)
@@ -339,7 +340,7 @@ public class UIAlignList : MonoBehaviour
 					}
 				}
 			}
-			else if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+			else
 			{
 				if (Input.GetMouseButtonDown(0))
 				{
@@ -656,7 +657,7 @@ public class UIAlignList : MonoBehaviour
 			float delta = 0f;
 			if (Mathf.Abs(num) > this.space * 0.5f)
 			{
-				delta = this.space - Mathf.Abs(num);
+				delta = Mathf.Sign(num) * (this.space - Mathf.Abs(num));
 			}
 			else
 			{
