@@ -129,7 +129,14 @@ public class UIController : MonoInstance<UIController> {
 			if (isDelayOneFrame)
 			{
 				isDelayOneFrame = false;
-				showCurrent();
+				if (isChangingPopUp)
+				{
+					changeUIImp(null,onChangeRight);
+				}
+				else
+				{
+					showCurrent();
+				}
 				onChangeHalf(onChangeLeft,onChangeRight);
 			}
 			else if (isHiding)
@@ -146,7 +153,17 @@ public class UIController : MonoInstance<UIController> {
 					curtain.color = new Color(curtain.color.r, curtain.color.g, curtain.color.b, 0.5f);
 					isHiding = false;
 					isDelayOneFrame = true;
-					hideLast();
+					if (isChangingPopUp)
+					{
+						if (onChangeLeft != null)
+						{
+							onChangeLeft.hide();
+						}
+					}
+					else
+					{
+						hideLast();
+					}
 				}
 			}
 			else
