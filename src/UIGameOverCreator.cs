@@ -32,8 +32,8 @@ public class UIGameOverCreator : MonoInstance<UIGameOverCreator>, UIBase {
 	
 	public bool isShowing()
 	{
-		// This reports the creator's own active state, not that of the created screen.
-		return this.gameObject.active;
+		// This reports the active state of the created screen, if one exists.
+		return UIGameOver.instance != null && UIGameOver.instance.gameObject.activeInHierarchy;
 	}
 	
 	public BackgroundType getBackgroundType()
