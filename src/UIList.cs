@@ -97,6 +97,7 @@ public class UIList : MonoBehaviour {
 		if(imgScrollBar != null)
 			imgScrollBar.transform.position = MathHelper.setY(imgScrollBar.transform.position, 0);
 		
+		state = ListState.InScreen;
 		init();
 		
 		velocityY = 0;
@@ -185,7 +186,7 @@ public class UIList : MonoBehaviour {
 					setState(getHandNextState());
 				}
 			}
-			else if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+			else
 			{
 				if(Input.GetMouseButtonDown(0))
 				{
