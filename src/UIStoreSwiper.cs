@@ -335,7 +335,7 @@ public class UIStoreSwiper : MonoInstance<UIStoreSwiper>, UIBase
                                 prepareAlignMove();
                             }
                         }
-                        else if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
+                        else
                         {
                             if (Input.GetMouseButtonDown(0))
                             {
