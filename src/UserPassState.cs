@@ -193,13 +193,13 @@ public class UserPassState : State<UserRole> {
 		if(direction.x > 0)
 		{
 			float angle = Vector3.Angle(direction,Vector3.right);
-			float distance = boundry.width * 0.5f / Mathf.Cos(angle * Mathf.Deg2Rad) ;
+			float distance = (boundry.width * 0.5f - startPos.x) / Mathf.Cos(angle * Mathf.Deg2Rad) ;
 			hitPos1 = startPos + direction * distance;
 		}
 		else 
 		{
 			float angle = Vector3.Angle(direction,-Vector3.right);
-			float distance = boundry.width * 0.5f / Mathf.Cos(angle * Mathf.Deg2Rad) ;
+			float distance = (boundry.width * 0.5f + startPos.x) / Mathf.Cos(angle * Mathf.Deg2Rad) ;
 			hitPos1 = startPos + direction * distance;
 		}
 		
