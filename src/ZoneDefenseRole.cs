@@ -7,6 +7,7 @@ public class ZoneDefenseRole : BaseRole
 {
     public StateMachine<ZoneDefenseRole> stateMachine;
     public Regulator timeRegulator = new Regulator(0.5f);
+    public Regulator extraTimeRegulator = new Regulator(1.0f);
     public bool isIdle = false;
     public Vector3 targetPos;
     public Vector3 startPos;

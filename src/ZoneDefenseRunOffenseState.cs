@@ -7,7 +7,6 @@ using Random = UnityEngine.Random;
 public class ZoneDefenseRunOffenseState : State<ZoneDefenseRole> {
 	private static ZoneDefenseRunOffenseState instance;
 	
-	private Regulator extraTimeRegulator = new Regulator(1.0f);
 	private ZoneDefenseRunOffenseState()
 	{	
 	}
@@ -25,7 +24,7 @@ public class ZoneDefenseRunOffenseState : State<ZoneDefenseRole> {
 		owner.timeRegulator.setTimePeriod(0.2f);
 		owner.timeRegulator.reset();
 		owner.animationCtrl.blendIdle();
-		extraTimeRegulator.reset();
+		owner.extraTimeRegulator.reset();
 	}
 	
 	public override void update(ZoneDefenseRole owner,float deltaTime)
@@ -34,7 +33,7 @@ public class ZoneDefenseRunOffenseState : State<ZoneDefenseRole> {
 		// distance.
 		if(Stadium.getInstance().gameStep == GameStep.EXTRA_POINT)
 		{
-			if(extraTimeRegulator.isReady(deltaTime))
+			if(owner.extraTimeRegulator.isReady(deltaTime))
 			{
 				owner.player.changeRole(RoleType.TACKLE);
 			}
