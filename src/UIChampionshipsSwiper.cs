@@ -123,7 +123,7 @@ public class UIChampionshipsSwiper : MonoBehaviour {
                         setState(SwiperState.ALIGN_MOVE);
                         prepareAlignMove();
                     }
-                }else if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsWebPlayer) {
+                } else {
                     if (Input.GetMouseButtonDown(0)) {
                         prePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                     
