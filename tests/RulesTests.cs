@@ -1,6 +1,7 @@
 // The end-of-play rules of the team states (Team*State, GlobalTeamState) in the real match as the start reaches
 // it (seed 1, tutorial off). Where no play gets there reliably a player is put on the spot; plays still end
 // through the game's own roles or their MessageDispatcher calls.
+// The last two call the pass and pursuit geometry that those plays rest on (QBPassState, UserPassState, MathHelper).
 using UnityEngine;
 using Xunit;
 
@@ -129,5 +130,27 @@ public class RulesTests
 		Assert.Contains("[screen] UIEndDown", run.Run("wait 12"));
 		AssertFirstDown(s, s.redTeam, marker.transform.position.z, s.endZoneBack.yMax - 0.1f, "1st&49"); // where he fell
 		Assert.Null(Host.lastException);
+	}
+
+	[Fact]
+	public void APassIsCappedWhereItsRayMeetsTheSideLineFromWhereverItIsThrown()
+	{
+		Rect field = new Rect(-24f, -50f, 48f, 100f);
+		Vector3 from = new Vector3(10f, 0f, 0f), rightForward = new Vector3(1f, 0f, 1f).normalized;
+		Vector3 qb = QBPassState.getInstance().getHitBoundryPos(from, rightForward, field);
+		Vector3 user = UserPassState.getInstance().getHitBoundryPos(from, -Vector3.right, field);
+		Assert.Equal(24f, qb.x, 3);
+		Assert.Equal(14f, qb.z, 3);
+		Assert.Equal(-24f, user.x, 3);
+	}
+
+	[Fact]
+	public void APursuerNeverMeetsAFasterTargetRunningAway()
+	{
+		Transform me = new GameObject("tackler").transform, target = new GameObject("runner").transform;
+		target.position = new Vector3(0f, 0f, 5f);
+		Vector3 meeting = MathHelper.getHitPos(me, target, 5f, 8f, Vector3.forward);
+		Assert.False(MathHelper.canHit);
+		Assert.Equal(target.position, meeting);
 	}
 }
