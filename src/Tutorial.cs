@@ -1,524 +1,296 @@
 using UnityEngine;
 
 /// <summary>
-/// Tutorial step shown after a good kick; a tap on the info box moves on to the no-punt message.
-/// Like every state here it is a lazily created singleton, so its fields are shared by every
-/// Tutorial that uses it.
+/// Runs the tutorial through a state machine driven from Update, and adds a skip dialog that pauses
+/// the game while it is open.
 /// </summary>
-public class TutorialKickGoodState : State<Tutorial>
-{
-    #region Singleton  
-    private TutorialKickGoodState()
-    {
+public class Tutorial : MonoInstance<Tutorial>, UIBase, UIChangeEvenBase {
+    public MyButton btJukeLeft;
+    public MyButton btJukeRight;
+    public MyButton btSpinLeft;
+    public MyButton btSpinRight;
+    public MyButton btSpeedUp;
+    public MyButton btTackle;
+    public GameObject ojOperations;
+
+    public Vector3 posRunJukeLeft;
+    public Vector3 posRunJukeRight;
+    public Vector3 posPassJukeLeft;
+    public Vector3 posPassJukeRight;
+
+    public MyText txtInfo;
+    public GameObject ojFinger;
+    public GameObject ojPhone;
+
+    public string strInfoAnimIn;
+    public string strInfoAnimOut;
+    public string strAnimSpin;
+    public string strAnimJuke;
+    public string strAnimSpeedUp;
+    public string strAnimTackle;
+    public string strAnimFlick;
+    public string strAnimTiltForwardBack;
+    public string strAnimTiltLeftRight;
+
+    public string strInfo;
+    public Player playerUser;
+    public Player playerReciver;
+    public Player playerManMark;
+    public Player playerQB;
+    public Regulator timeRegulator = new Regulator(1f);
+    public bool isActionOver;
+
+    public bool isTiltForwad;
+    public bool isTiltBack;
+    public bool isTiltLeft;
+    public bool isTiltRight;
+    public bool isSpinLeft;
+    public bool isSpinRight;
+    public bool isJukeLeft;
+    public bool isJukeRight;
+    public bool isTackle;
+    public bool isShowOperation;
+
+    public bool isTackleTutorial;
+    public bool isSpeedUp;
+
+    public MyButton btSkip;
+    public GameObject ojSkipDialog;
+    public MyButton btOK;
+    public MyButton btCancel;
+    public MyText txtSureSkip;
+    public bool isShowDialog;
+
+    public Rect skipButtonRect;
+
+    private string strSureSkip = TipString.SURE_SKIP_TUTORIAL;
+
+    public StateMachine<Tutorial> stateMachine;
+    public GUITexture imgInfoBack;
+    public Vector2 scale_320_imgInfoBack;
+    public Vector2 scale_240_imgInfoBack;
+
+    void Awake() {
+        base.Awake();
+        stateMachine = new StateMachine<Tutorial>(this);
+        UIController.startUI = this;
+
+        // The info in/out clips go on layer 1 so they can play over other clips on this object
+        // without stopping them.
+        animation[strInfoAnimIn].layer = 1;
+        animation[strInfoAnimOut].layer = 1;
+
+        // The initial state is set here rather than in Start, so messages that arrive before Start
+        // already reach a state.
+        stateMachine.setGlobalState(GlobalTutorialState.getInstance());
+        stateMachine.initState(TutorialWelcomeState.getInstance());
     }
 
-    public static TutorialKickGoodState getInstance()
-    {
-        if (instance == null)
-        {
-            instance = new TutorialKickGoodState();
-        }
-
-        return instance;
+    private void scaleInfoBack(Vector2 scale) {
+        Rect rect = imgInfoBack.pixelInset;
+        imgInfoBack.pixelInset = new Rect(rect.x * scale.x, rect.y * scale.y, rect.width * scale.x, rect.height * scale.y);
     }
 
-    private static TutorialKickGoodState instance;
-    #endregion
+    void Start() {
+        MonoInstance<UIController>.instance.registerEventListener(this);
+        MonoInstance<CameraController>.instance.setCameraAtFormationView();
+        txtSureSkip.setText(strSureSkip);
 
-    #region attributes
-    private string strInfo = "Good kick! Tap to continue.";
-    #endregion
-
-    #region public 
-    public override void enter(Tutorial owner)
-    {
-        owner.strInfo = strInfo;
-    }
-
-    public override void exit(Tutorial owner)
-    {
-    }
-
-    public override void onMessage(Tutorial owner, Telegram telegram)
-    {
-        if (telegram.message == MessageType.MSG_UI_CHANGE_EXIT)
-        {
-            // The info text slides in only once the UI fade has finished, so the new strInfo set
-            // in enter is what appears.
-            owner.animation.Play(owner.strInfoAnimIn);
-        }
-    }
-
-    public override void update(Tutorial owner, float deltaTime)
-    {
-        // Taps are ignored while any tutorial animation is still playing, which stops one tap from
-        // skipping several steps.
-        if (!owner.animation.isPlaying && Input.GetMouseButtonDown(0) && owner.isInInputRect())
-        {
-            // The state changes before the fade starts, so the next state's onMessage is the one
-            // that receives the fade messages.
-            owner.stateMachine.changeState(TutorialNoPuntState.getInstance());
-            MonoInstance<UIController>.instance.changeUI(owner, UIChangeType.FADE);
-            owner.animation.Play(owner.strInfoAnimOut);
-        }
-    }
-    #endregion    
-}
-
-/// <summary>
-/// Tutorial step that explains 4th-down choices, then switches the tutorial into its tackling part.
-/// </summary>
-public class TutorialNoPuntState : State<Tutorial>
-{
-
-    #region Singleton  
-    private TutorialNoPuntState()
-    {
-    }
-    
-    public static TutorialNoPuntState getInstance()
-    {
-        if (instance == null)
-        {
-            instance = new TutorialNoPuntState();
-        }
-
-        return instance;
-    }
-
-    private static TutorialNoPuntState instance;
-    #endregion
-
-    #region attributes
-    private string strInfo = "Be prepared to kick a field \nor go for it on 4th down. \nThere's no punting \nin six-man football!";
-    #endregion
-
-    #region public 
-    public override void enter(Tutorial owner)
-    {
-        owner.strInfo = strInfo;
-    }
-
-    public override void exit(Tutorial owner)
-    {
-    }
-
-    public override void onMessage(Tutorial owner, Telegram telegram)
-    {
-        if (telegram.message == MessageType.MSG_UI_CHANGE_EXIT)
-        {
-            owner.animation.Play(owner.strInfoAnimIn);
+        if (Screen.height < 300) {
+            scaleInfoBack(scale_240_imgInfoBack);
+        } else if (Screen.height < 400) {
+            scaleInfoBack(scale_320_imgInfoBack);
         }
     }
 
-    public override void update(Tutorial owner, float deltaTime)
-    {
-        if (!owner.animation.isPlaying && Input.GetMouseButtonDown(0) && owner.isInInputRect())
-        {
-            // The flag is set before the state changes, so the tackle flow is active from the next
-            // state's enter onward.
-            owner.isTackleTutorial = true;
-            owner.stateMachine.changeState(TutorialTacklePrepareState.getInstance());
-            MonoInstance<UIController>.instance.changeUI(owner, UIChangeType.FADE);
-            owner.animation.Play(owner.strInfoAnimOut);
+    // 手指不在skip rect中
+    public bool isInInputRect() {
+        Vector2 position;
+        if (Application.platform == RuntimePlatform.Android) {
+            if (Input.touchCount > 0) {
+                position = Input.GetTouch(0).position;
+            } else {
+                return false;
+            }
+        } else {
+            position = Input.mousePosition;
+        }
+        Vector2 inputPostion = new Vector2(position.x / Screen.width, position.y / Screen.height);
+        return !MathHelper.isInRect(skipButtonRect, inputPostion);
+    }
+
+    // 设置dialog在phone下面/上面显示
+    private void setLayerRecursively(Transform root, int layer) {
+        root.gameObject.layer = layer;
+        for (int i = 0; i < root.childCount; ++i) {
+            setLayerRecursively(root.GetChild(i), layer);
         }
     }
-    #endregion    
-}
 
-/// <summary>
-/// Sets up a one-on-one drill. The user starts 20 units behind the origin facing forward, and the
-/// red QB starts 20 units ahead running back toward the user.
-/// </summary>
-public class TutorialTacklePrepareState : State<Tutorial>
-{
-
-    #region Singleton  
-    private TutorialTacklePrepareState()
-    {
-    }
-
-    public static TutorialTacklePrepareState getInstance()
-    {
-        if (instance == null)
-        {
-            instance = new TutorialTacklePrepareState();
-        }
-
-        return instance;
-    }
-
-    private static TutorialTacklePrepareState instance;
-    #endregion
-
-    #region attributes
-    private string strInfo = "Hit the TACKLE icon to \ntackle the ball carrier when \nyou are on the defensive side.";
-    #endregion
-
-    #region public 
-    public override void enter(Tutorial owner)
-    {
-        owner.strInfo = strInfo;
-        // All action buttons stay disabled until the two players are close; TutorialTackleState
-        // enables only Tackle.
-        owner.isShowOperation = true;
-        UIPlaying.setButtonState(owner.btJukeLeft, false);
-        UIPlaying.setButtonState(owner.btJukeRight, false);
-        UIPlaying.setButtonState(owner.btSpinLeft, false);
-        UIPlaying.setButtonState(owner.btSpinRight, false);
-        UIPlaying.setButtonState(owner.btTackle, false);
-        UIPlaying.setButtonState(owner.btSpeedUp, false);
-    }
-
-    public override void exit(Tutorial owner)
-    {
-    }
-
-    public override void onMessage(Tutorial owner, Telegram telegram)
-    {
-        if (telegram.message == MessageType.MSG_UI_CHANGE_EXIT)
-        {
-            owner.animation.Play(owner.strInfoAnimIn);
-        }
-        else if (telegram.message == MessageType.MSG_UI_CHANGE_HALF)
-        {
-            Stadium.getInstance().redTeam.hidePlayers();
-            Stadium.getInstance().blueTeam.hidePlayers();
-            owner.playerQB = Stadium.getInstance().redTeam.players[0];
-            MonoInstance<PathLineFactory>.instance.clear();
-            Stadium.getInstance().gameStep = GameStep.NORMAL;
-            Stadium.getInstance().offensiveType = OffensiveType.RUN;
-            Stadium.getInstance().redTeam.isOffensive = true;
-            Stadium.getInstance().blueTeam.isOffensive = false;
-            Stadium.getInstance().currentCtrlTeam = Stadium.getInstance().redTeam;
-            // The QB must hold the ball before the roles are initialised; the user's tackle logic
-            // looks up the ball holder and targets them.
-            owner.playerQB.setAsBallHolder();
-
-            owner.playerUser.reset();
-            owner.playerQB.reset();
-
-            owner.playerUser.showPlayer();
-            owner.playerQB.showPlayer();
-
-            owner.playerUser.transform.position = Vector3.back * 20;
-            owner.playerUser.transform.rotation = Quaternion.identity;
-
-            // The players start 40 units apart, so the update check below fires only after they
-            // have closed to under 4 units.
-            owner.playerQB.transform.position = Vector3.forward * 20;
-            owner.playerQB.transform.rotation = Quaternion.LookRotation(Vector3.back);
-            owner.playerQB.initRole(RoleType.QB);
-            owner.playerUser.initRole(RoleType.USER);
-            MonoInstance<CameraController>.instance.setState(CameraState.FOLLOW_PLAYER);
-            MonoInstance<CameraController>.instance.changeTarget(owner.playerUser);
-            MonoInstance<CameraController>.instance.isUpdate = true;
-            // Uses the run-offense number list, so the shirt number matches the user's slot in the
-            // run formation.
-            owner.playerUser.setNum(Team.runOffenseNumList[owner.playerUser.indexInTeam]);
-        } 
-    }
-
-    public override void update(Tutorial owner, float deltaTime)
-    {
-        // Plain distance check with no angle test; the switch happens as soon as the gap is under
-        // 4 units from any side.
-        if (Vector3.Distance(owner.playerUser.transform.position, owner.playerQB.transform.position) < 4f)
-        {
-            owner.stateMachine.changeState(TutorialTackleState.getInstance());
-        }
-    }
-    #endregion    
-}
-
-
-/// <summary>
-/// Freezes both players until Tackle is tapped, then lets the play run for 2 seconds before the
-/// tutorial ends.
-/// </summary>
-public class TutorialTackleState : State<Tutorial>
-{
     /// <summary>
-    /// Delay between the tap and the forced trip. It is re-armed in enter because the singleton
-    /// keeps its state between runs.
+    /// While the phone graphic is showing, the dialog moves to the Phone layer so it is drawn with
+    /// it; otherwise it goes to Default.
     /// </summary>
-    Regulator timeRegulatorForceTrip = new Regulator(0.2f);
-
-    #region Singleton  
-    private TutorialTackleState()
-    {
-    }
-
-    public static TutorialTackleState getInstance()
-    {
-        if (instance == null)
-        {
-            instance = new TutorialTackleState();
-        }
-
-        return instance;
-    }
-
-    private static TutorialTackleState instance;
-    #endregion
-
-    private bool hasClickTackle;
-
-    #region public 
-    public override void enter(Tutorial owner)
-    {
-        UIPlaying.setButtonState(owner.btJukeLeft, false);
-        UIPlaying.setButtonState(owner.btJukeRight, false);
-        UIPlaying.setButtonState(owner.btSpinLeft, false);
-        UIPlaying.setButtonState(owner.btSpinRight, false);
-        UIPlaying.setButtonState(owner.btTackle, true);
-        UIPlaying.setButtonState(owner.btSpeedUp, false);
-        owner.animation.Play(owner.strAnimTackle);
-        owner.animation.Play(owner.strInfoAnimOut);
-        // Pausing the animation, disabling both components and zeroing speed together give a full
-        // freeze; resuming needs all three undone.
-        owner.playerUser.animationCtrl.pauseAnim();
-        owner.playerQB.animationCtrl.pauseAnim();
-        owner.playerUser.enabled = false;
-        owner.playerQB.enabled = false;
-        owner.playerUser.speed = 0;
-        owner.playerQB.speed = 0;
-        // Must be cleared on entry because the singleton keeps its value from any earlier run.
-        hasClickTackle = false;
-        timeRegulatorForceTrip.setTimePeriod(0.2f);
-        timeRegulatorForceTrip.reset();
-    }
-
-    public override void exit(Tutorial owner)
-    {
-    }
-
-    public override void onMessage(Tutorial owner, Telegram telegram)
-    {
-    }
-
-    public override void update(Tutorial owner, float deltaTime)
-    {
-        if (!hasClickTackle)
-        {
-            if (owner.btTackle.isClick)
-            {
-                // The click is consumed right away so one tap is not read again on a later frame.
-                owner.btTackle.isClick = false;
-                // UserRobotState polls isTackle and starts the dash; this is how the tutorial
-                // button reaches the user's role.
-                owner.isTackle = true;
-                hasClickTackle = true;
-                owner.timeRegulator.setTimePeriod(2f);
-                owner.timeRegulator.reset();
-                owner.playerUser.animationCtrl.resumeAnim();
-                owner.playerQB.animationCtrl.resumeAnim();
-                owner.playerQB.speed = 5f;
-                owner.playerUser.speed = 5f;
-                owner.playerUser.enabled = true;
-                owner.playerQB.enabled = true;
-                owner.animation.Stop(owner.strAnimTackle);
+    private void setDilogLayer(bool isUpPhone) {
+        if (isUpPhone) {
+            int layer = LayerMask.NameToLayer("Phone");
+            if (ojSkipDialog.layer != layer) {
+                setLayerRecursively(ojSkipDialog.transform, layer);
             }
-        }
-        else
-        {
-            // Fires once, 0.2 s after the tap. The period is then pushed to 100 s so it does not
-            // repeat within the 2 s window.
-            if (timeRegulatorForceTrip.isReady(deltaTime))
-            {
-                timeRegulatorForceTrip.setTimePeriod(100f);
-                timeRegulatorForceTrip.reset();
-                // Assumes the QB's current role is a QBRole; any other role makes the cast null.
-                QBRole qbRole = owner.playerQB.currentRole as QBRole;
-                qbRole.forceTrip(owner.playerUser);
-            }
-
-            /***
-             * tackle directly usually at tutorial time. 
-             * if just behind,it will be difficult to tackle.
-             * so, force her trip when timeRegulatorForceTrip goes off.
-             * */
-
-            if (owner.timeRegulator.isReady(deltaTime))
-            {
-                // Overlays are hidden before the fade so they do not stay on screen over the
-                // closing message.
-                owner.isShowOperation = false;
-                MonoInstance<SceneFlag>.instance.hideBallHolderFlag();
-                owner.stateMachine.changeState(TutorialEndState.getInstance());
-                MonoInstance<UIController>.instance.changeUI(owner, UIChangeType.FADE);
+        } else {
+            int layer = LayerMask.NameToLayer("Default");
+            if (ojSkipDialog.layer != layer) {
+                setLayerRecursively(ojSkipDialog.transform, layer);
             }
         }
     }
-    #endregion    
-}
 
-/// <summary>
-/// Final message. A tap chooses the next screen by game mode: none for the pure tutorial, the
-/// pre-game screen for player vs AI, and otherwise the coin toss.
-/// </summary>
-public class TutorialEndState : State<Tutorial>
-{
-
-    #region Singleton  
-    private TutorialEndState()
-    {
-    }
-
-    public static TutorialEndState getInstance()
-    {
-        if (instance == null)
-        {
-            instance = new TutorialEndState();
-        }
-
-        return instance;
-    }
-
-    private static TutorialEndState instance;
-    #endregion
-
-    #region attributes
-    private string strInfo = "Tutorial finished. \nYou are doing great!";
-    #endregion
-
-
-    #region public
-    public override void enter(Tutorial owner)
-    {
-        owner.strInfo = strInfo;
-    }
-
-    public override void exit(Tutorial owner)
-    {
-    }
-
-    public override void onMessage(Tutorial owner, Telegram telegram)
-    {
-        if (telegram.message == MessageType.MSG_UI_CHANGE_EXIT)
-        {
-            owner.animation.Play(owner.strInfoAnimIn);
-        }
-    }
-
-    public override void update(Tutorial owner, float deltaTime)
-    {
-        if (!owner.animation.isPlaying && Input.GetMouseButtonDown(0) && owner.isInInputRect())
-        {
-            if (GameController.gameMode == GameMode.TUTORIAL)
-            {
-                MonoInstance<UIController>.instance.changeUI(null, UIChangeType.FADE);
-            }
-            else if (GameController.gameMode == GameMode.QUICK_GAME)
-            {
-                MonoInstance<UIController>.instance.changeUI(MonoInstance<UIPrepareCreator>.instance, UIChangeType.FADE);
-            }
-            else
-            {
-                MonoInstance<UIController>.instance.changeUI(MonoInstance<UIGuessCoinCreator>.instance, UIChangeType.FADE);
-            }
-            owner.animation.Play(owner.strInfoAnimOut);
-            // TutorialDestoryState receives the half-fade message that comes from the changeUI
-            // above.
-            owner.stateMachine.changeState(TutorialDestoryState.getInstance());
-        }
-    }
-    #endregion    
-}
-
-/// <summary>
-/// Tears the tutorial down at the half-fade point: it either reloads the menu scene or hands the
-/// scene to the real match.
-/// </summary>
-public class TutorialDestoryState : State<Tutorial>
-{
-
-    #region Singleton  
-    private TutorialDestoryState()
-    {
-    }
-
-    public static TutorialDestoryState getInstance()
-    {
-        if (instance == null)
-        {
-            instance = new TutorialDestoryState();
-        }
-
-        return instance;
-    }
-
-    private static TutorialDestoryState instance;
-    #endregion
-
-    #region public 
-    public override void enter(Tutorial owner)
-    {
-    }
-
-    public override void exit(Tutorial owner)
-    {
-    }
-
-    public override void onMessage(Tutorial owner, Telegram telegram)
-    {
-        if (telegram.message == MessageType.MSG_UI_CHANGE_HALF)
-        {
-            if (GameController.gameMode == GameMode.TUTORIAL)
-            {
-                // In tutorial-only mode the done flag is saved only if the player has already
-                // started a real game at some point; the tutorial replays otherwise.
-                if (GameData.hasStartPlay)
-                {
-                    GameData.isInTutorial = false;
-                    GameData.saveInTutorial();
-                    GameData.saveData();
-                }
-                StartUIConfig.startType = StartUIType.MAIN_MENU;
-                GameController.nextLevel = 0;
-                // Loads scene index 2 with the main-menu start type set just before.
-                Application.LoadLevel(2);
-            }
-            else
-            {
-                // Reaching a match from here marks the first play as started and the tutorial as
-                // done, and both are saved before the match state is built.
-                GameData.hasStartPlay = true;
-                GameData.saveHasStartPlay();
+    private void Update() {
+        // Escape in tutorial mode goes back to the main menu. Progress is saved only if start play
+        // was pressed.
+        if (Input.GetKeyDown(KeyCode.Escape) && GameController.gameMode == GameMode.TUTORIAL) {		// 放弃了教程
+            if (GameData.hasStartPlay) {      // 按了start play为教程真正完成，记录进度
                 GameData.isInTutorial = false;
                 GameData.saveInTutorial();
                 GameData.saveData();
-                // Stadium takes over the UI events before initState, so fade messages from then on
-                // go to the match.
-                MonoInstance<UIController>.instance.registerEventListener(Stadium.getInstance());
-                MonoInstance<CameraController>.instance.isUpdate = true;
-                Stadium.getInstance().initState();
-                MonoInstance<BallState>.instance.reset();
-                MonoInstance<SceneFlag>.instance.reset();
-                Stadium stadium = Stadium.getInstance();
-                if (stadium.blueTeam != null)
-                {
-                    stadium.blueTeam.hidePlayers();
-                }
-                if (stadium.redTeam != null)
-                {
-                    stadium.redTeam.hidePlayers();
-                }
+            }
+            StartUIConfig.startType = StartUIType.MAIN_MENU;
 
-                MonoInstance<CameraController>.instance.closeEndCamera();
+            GameController.nextLevel = 0;
+            Application.LoadLevel(2);
 
-                // The Tutorial object is destroyed last. The owner reference is cleared and unused
-                // assets are freed afterward to reclaim memory.
-                UnityEngine.Object.Destroy(owner.gameObject);
-				owner = null;
-				Resources.UnloadUnusedAssets();
-				System.GC.Collect();
-            }         
+            return;
+        }
+
+        // Input is ignored during a UI transition, so a click is not acted on in the middle of a
+        // fade.
+        if (MonoInstance<UIController>.instance.isChangingUI) {
+            return;
+        }
+
+        if (btSkip.isClick) {
+            btSkip.isClick = false;
+            ojSkipDialog.SetActiveRecursively(true);
+            isShowDialog = true;
+
+            // Time.timeScale 0 freezes gameplay while the dialog is open; each dialog button sets
+            // it back to 1.
+            Time.timeScale = 0;
+            setDilogLayer(ojPhone.active);
+
+            disableButtons();
+        }
+        if (btOK.isClick) {
+            btOK.isClick = false;
+            ojSkipDialog.SetActiveRecursively(false);
+            Time.timeScale = 1;
+
+            if (GameController.gameMode == GameMode.QUICK_GAME) {
+                MonoInstance<UIController>.instance.changeUI(MonoInstance<UIPrepareCreator>.instance, UIChangeType.FADE);
+            } else {
+                MonoInstance<UIController>.instance.changeUI(MonoInstance<UIGuessCoinCreator>.instance, UIChangeType.FADE);
+            }
+
+            // The state changes after changeUI is called, so the destroy state follows the UI
+            // switch that has just begun.
+            stateMachine.changeState(TutorialDestoryState.getInstance());
+        }
+        if (btCancel.isClick) {
+            btCancel.isClick = false;
+            ojSkipDialog.SetActiveRecursively(false);
+            isShowDialog = false;
+            Time.timeScale = 1;
+
+            enableButtons();
+        }
+
+        // The tutorial state machine does not advance while the skip dialog is open.
+        if (!isShowDialog) {
+            stateMachine.update(Time.deltaTime);
         }
     }
 
-    public override void update(Tutorial owner, float deltaTime)
-    {
+    public void show() {
+        Debug.Log("+++ Tutorial.show()");
+        gameObject.SetActiveRecursively(true);
+        ojSkipDialog.SetActiveRecursively(false);
+
+        // The skip button is hidden in tutorial mode; Escape is the way out there.
+        if (GameController.gameMode == GameMode.TUTORIAL) {	// tutorial模式下不显示skip按钮
+            btSkip.gameObject.active = false;
+        }
+
+        ojOperations.SetActiveRecursively(isShowOperation);
+        txtInfo.setText(strInfo);
+        ojFinger.active = false;
+        ojPhone.SetActiveRecursively(false);
     }
-    #endregion    
+
+    public void hide() {
+        gameObject.SetActiveRecursively(false);
+    }
+
+    public bool isShowing() {
+        return gameObject.active;
+    }
+
+    public BackgroundType getBackgroundType() {
+        return BackgroundType.NULL;
+    }
+
+    public UIHeadType getHeadType() {
+        return UIHeadType.VS_SCORE;
+    }
+
+    public HeadTitleType getHeadTitleType() {
+        if (GameController.gameMode == GameMode.QUICK_GAME) {
+            return HeadTitleType.QUICK_FIRE;
+        } else {
+            return HeadTitleType.CHAMPIONSHIPS;
+        }
+    }
+
+    #region 改变事件
+    public void enableButtons() {
+        btSkip.isIgnoreInput = false;
+        btJukeLeft.isIgnoreInput = false;
+        btJukeRight.isIgnoreInput = false;
+        btSpinLeft.isIgnoreInput = false;
+        btSpinRight.isIgnoreInput = false;
+        btSpeedUp.isIgnoreInput = false;
+        btTackle.isIgnoreInput = false;
+    }
+
+    public void disableButtons() {
+        btSkip.isIgnoreInput = true;
+        btJukeLeft.isIgnoreInput = true;
+        btJukeRight.isIgnoreInput = true;
+        btSpinLeft.isIgnoreInput = true;
+        btSpinRight.isIgnoreInput = true;
+        btSpeedUp.isIgnoreInput = true;
+        btTackle.isIgnoreInput = true;
+    }
+
+    public void onChangeEnter() {
+        stateMachine.handleMessage(new Telegram(null, null, MessageType.MSG_UI_CHANGE_ENTER, Time.time));
+    }
+
+    public void onChangeHalf() {
+        stateMachine.handleMessage(new Telegram(null, null, MessageType.MSG_UI_CHANGE_HALF, Time.time));
+    }
+
+    public void onChangeExit() {
+        stateMachine.handleMessage(new Telegram(null, null, MessageType.MSG_UI_CHANGE_EXIT, Time.time));
+    }
+    #endregion
+
+    public bool isInPass() {
+        return false;
+    }
+
+    #region 消息响应
+    public void handleMessage(Telegram telegram) {
+        stateMachine.handleMessage(telegram);
+    }
+    #endregion
 }
