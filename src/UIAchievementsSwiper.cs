@@ -68,7 +68,7 @@ public class UIAchievementsSwiper : MonoBehaviour
 		this.rightBoundry = this.outLength;
 		// With n items the leftmost reachable headPos is -(n-1) minus the overshoot, e.g. 5 items
 		// and 0.125 give -4.125.
-		this.leftBoundry = -((float)(this.swiperItems.Length - 1) * 1f + this.outLength);
+		this.leftBoundry = -((this.swiperItems.Length - 1) * 1f + this.outLength);
 		this.setTo(0);
 	}
 
@@ -79,16 +79,16 @@ public class UIAchievementsSwiper : MonoBehaviour
 		{
 			if (Application.platform == RuntimePlatform.Android && Input.touchCount > 0)
 			{
-				Vector2 position = Input.GetTouch(0).position;
-				if (Input.GetTouch(0).phase == TouchPhase.Began && this.isInInputRect(position))
+				Vector2 touchPos = Input.GetTouch(0).position;
+				if (Input.GetTouch(0).phase == TouchPhase.Began && this.isInInputRect(touchPos))
 				{
 					this.setState(UIAchievementsSwiper.SwiperState.HAND_HOLD);
 				}
 			}
 			else
 			{
-				Vector2 position2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-				if (Input.GetMouseButtonDown(0) && this.isInInputRect(position2))
+				Vector2 mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+				if (Input.GetMouseButtonDown(0) && this.isInInputRect(mousePos))
 				{
 					this.setState(UIAchievementsSwiper.SwiperState.HAND_HOLD);
 				}
@@ -103,8 +103,8 @@ public class UIAchievementsSwiper : MonoBehaviour
 				// underneath.
 				if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(0).phase != TouchPhase.Began)
 				{
-					Vector2 position3 = Input.GetTouch(0).position;
-					if (this.isInInputRect(position3))
+					Vector2 touchPos = Input.GetTouch(0).position;
+					if (this.isInInputRect(touchPos))
 					{
 						this.setState(UIAchievementsSwiper.SwiperState.HAND_HOLD);
 					}
@@ -112,8 +112,8 @@ public class UIAchievementsSwiper : MonoBehaviour
 			}
 			else if (Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0))
 			{
-				Vector2 position4 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-				if (this.isInInputRect(position4))
+				Vector2 mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+				if (this.isInInputRect(mousePos))
 				{
 					this.setState(UIAchievementsSwiper.SwiperState.HAND_HOLD);
 				}
@@ -128,28 +128,28 @@ public class UIAchievementsSwiper : MonoBehaviour
 				}
 				else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Stationary)
 				{
-					Vector2 vector = Input.GetTouch(0).position - this.prePos;
+					Vector2 touchMove = Input.GetTouch(0).position - this.prePos;
 					this.prePos = Input.GetTouch(0).position;
 					// Drag distance is taken as a fraction of screen width, so one full-width
 					// swipe moves one page.
-					float num = vector.x / (float)Screen.width;
+					float dragStep = touchMove.x / Screen.width;
 					// Only the boundary on the side headPos is already on is checked; this clamps
 					// the overshoot to outLength.
 					if (this.headPos > 0f)
 					{
-						if (this.headPos + num > this.rightBoundry)
+						if (this.headPos + dragStep > this.rightBoundry)
 						{
-							num = this.rightBoundry - this.headPos;
+							dragStep = this.rightBoundry - this.headPos;
 						}
 					}
-					else if (this.headPos + num < this.leftBoundry)
+					else if (this.headPos + dragStep < this.leftBoundry)
 					{
-						num = this.leftBoundry - this.headPos;
+						dragStep = this.leftBoundry - this.headPos;
 					}
-					this.moveAll(num);
+					this.moveAll(dragStep);
 					// Speed samples feed prepareAlignMove's flick decision; a zero deltaTime here
 					// would give an infinite sample.
-					this.speedQueue.updateQueue(num / Time.deltaTime);
+					this.speedQueue.updateQueue(dragStep / Time.deltaTime);
 				}
 				else if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
 				{
@@ -165,22 +165,22 @@ public class UIAchievementsSwiper : MonoBehaviour
 				}
 				else if (Input.GetMouseButton(0))
 				{
-					Vector2 vector2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y) - this.prePos;
+					Vector2 mouseMove = new Vector2(Input.mousePosition.x, Input.mousePosition.y) - this.prePos;
 					this.prePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-					float num2 = vector2.x / (float)Screen.width;
+					float dragStep = mouseMove.x / Screen.width;
 					if (this.headPos > 0f)
 					{
-						if (this.headPos + num2 > this.rightBoundry)
+						if (this.headPos + dragStep > this.rightBoundry)
 						{
-							num2 = this.rightBoundry - this.headPos;
+							dragStep = this.rightBoundry - this.headPos;
 						}
 					}
-					else if (this.headPos + num2 < this.leftBoundry)
+					else if (this.headPos + dragStep < this.leftBoundry)
 					{
-						num2 = this.leftBoundry - this.headPos;
+						dragStep = this.leftBoundry - this.headPos;
 					}
-					this.moveAll(num2);
-					this.speedQueue.updateQueue(num2 / Time.deltaTime);
+					this.moveAll(dragStep);
+					this.speedQueue.updateQueue(dragStep / Time.deltaTime);
 				}
 				else if (Input.GetMouseButtonUp(0))
 				{
@@ -196,33 +196,33 @@ public class UIAchievementsSwiper : MonoBehaviour
 			{
 				this.alignMoveSpeed = 4f * Mathf.Abs(this.remainLengthToAlign);
 			}
-			float num3 = this.alignMoveSpeed * Time.deltaTime;
+			float alignStep = this.alignMoveSpeed * Time.deltaTime;
 			if (this.isMovePositiveDirection)
 			{
 				// The final step moves exactly the remainder and stops, so the snap never
 				// overshoots the page.
-				if (this.remainLengthToAlign - num3 < 0f)
+				if (this.remainLengthToAlign - alignStep < 0f)
 				{
-					num3 = this.remainLengthToAlign;
-					this.moveAll(num3);
+					alignStep = this.remainLengthToAlign;
+					this.moveAll(alignStep);
 					this.setState(UIAchievementsSwiper.SwiperState.STOP);
 				}
 				else
 				{
-					this.remainLengthToAlign -= num3;
-					this.moveAll(num3);
+					this.remainLengthToAlign -= alignStep;
+					this.moveAll(alignStep);
 				}
 			}
-			else if (this.remainLengthToAlign + num3 > 0f)
+			else if (this.remainLengthToAlign + alignStep > 0f)
 			{
-				num3 = -this.remainLengthToAlign;
-				this.moveAll(-num3);
+				alignStep = -this.remainLengthToAlign;
+				this.moveAll(-alignStep);
 				this.setState(UIAchievementsSwiper.SwiperState.STOP);
 			}
 			else
 			{
-				this.remainLengthToAlign += num3;
-				this.moveAll(-num3);
+				this.remainLengthToAlign += alignStep;
+				this.moveAll(-alignStep);
 			}
 			break;
 		}
@@ -292,9 +292,9 @@ public class UIAchievementsSwiper : MonoBehaviour
 		{
 			this.remainLengthToAlign = -this.headPos;
 		}
-		else if (this.headPos < -(float)(this.swiperItems.Length - 1) * 1f)
+		else if (this.headPos < -(this.swiperItems.Length - 1) * 1f)
 		{
-			this.remainLengthToAlign = -(float)(this.swiperItems.Length - 1) * 1f - this.headPos;
+			this.remainLengthToAlign = -(this.swiperItems.Length - 1) * 1f - this.headPos;
 		}
 		else if (Mathf.Abs(this.speedQueue.avarageValue) > this.minAlignMoveSpeed)
 		{
@@ -312,17 +312,17 @@ public class UIAchievementsSwiper : MonoBehaviour
 		}
 		else
 		{
-			float num = 0.5f;
-			float num2 = this.headPos % 1f;
+			float halfPage = 0.5f;
+			float remainder = this.headPos % 1f;
 			// Rounds to the nearer page: -2.7 has remainder -0.7 and moves -0.3 to -3; -2.3 moves
 			// 0.3 to -2.
-			if (num2 < -1f * num)
+			if (remainder < -1f * halfPage)
 			{
-				this.remainLengthToAlign = -1f - num2;
+				this.remainLengthToAlign = -1f - remainder;
 			}
 			else
 			{
-				this.remainLengthToAlign = -num2;
+				this.remainLengthToAlign = -remainder;
 			}
 		}
 		if (this.remainLengthToAlign > 0f)
@@ -367,7 +367,7 @@ public class UIAchievementsSwiper : MonoBehaviour
 
 	private bool isInInputRect(Vector2 touchPos)
 	{
-		Vector2 posRelative = new Vector2(touchPos.x / (float)Screen.width, touchPos.y / (float)Screen.height);
+		Vector2 posRelative = new Vector2(touchPos.x / Screen.width, touchPos.y / Screen.height);
 		return MathHelper.isInRect(this.relativeInputRect, posRelative);
 	}
 
@@ -391,8 +391,8 @@ public class UIAchievementsSwiper : MonoBehaviour
 		}
 		// The target is -pos, matching the negative headPos values at which pages sit in setTo and
 		// prepareAlignMove.
-		float num = -(float)pos * 1f;
-		this.remainLengthToAlign = num - this.headPos;
+		float pagePos = -pos * 1f;
+		this.remainLengthToAlign = pagePos - this.headPos;
 		if (this.remainLengthToAlign > 0f)
 		{
 			this.isMovePositiveDirection = true;
@@ -419,11 +419,11 @@ public class UIAchievementsSwiper : MonoBehaviour
 		{
 			this.listEventListener.onListEndMove(this.currentPos);
 		}
-		this.headPos = -(float)this.currentPos * 1f;
+		this.headPos = -this.currentPos * 1f;
 		for (int i = 0; i < this.swiperItems.Length; i++)
 		{
 			Transform item = this.swiperItems[i];
-			this.setItemPos(item, (float)i * 1f + this.headPos);
+			this.setItemPos(item, i * 1f + this.headPos);
 		}
 	}
 
@@ -435,9 +435,8 @@ public class UIAchievementsSwiper : MonoBehaviour
 	{
 		for (int i = 0; i < this.swiperItems.Length; i++)
 		{
-			float num = 0f;
-			num = this.getOffsetedPos(this.swiperItems[i].transform.position.x);
-			if (Mathf.Abs(num) < 0.5f)
+			float offsetedPos = this.getOffsetedPos(this.swiperItems[i].transform.position.x);
+			if (Mathf.Abs(offsetedPos) < 0.5f)
 			{
 				return i;
 			}
