@@ -110,11 +110,11 @@ public class UIAlignList : MonoBehaviour
 	{
 		// Lays items out so the item at index Count/2 sits at the centre, e.g. 5 items at space
 		// 0.3555 start at -0.711.
-		float num = -this.space * (float)(this.items.Count / 2);
+		float startPos = -this.space * (float)(this.items.Count / 2);
 		for (int i = 0; i < this.items.Count; i++)
 		{
 			Transform t = this.items[i].transform;
-			this.setItemPos(t, num + (float)i * this.space);
+			this.setItemPos(t, startPos + i * this.space);
 			this.updateItemFace(this.items[i]);
 			this.items[i].disableButton();
 		}
@@ -163,25 +163,25 @@ public class UIAlignList : MonoBehaviour
 			}
 			return;
 		}
-		float num = (float)Screen.width;
-		float num2 = (float)Screen.height;
+		float viewWidth = Screen.width;
+		float viewHeight = Screen.height;
 		if (this.renderCamera != null)
 		{
-			num = (float)this.renderCamera.pixelWidth;
-			num2 = (float)this.renderCamera.pixelHeight;
+			viewWidth = this.renderCamera.pixelWidth;
+			viewHeight = this.renderCamera.pixelHeight;
 		}
 		// Scale base is derived from the first item's pixel size only, so all items are assumed to
 		// share it.
-		float num3 = (float)this.items[0].getTextureWeight() * (1f - this.minScale) / num;
-		float num4 = (float)this.items[0].getTextureHeight() * (1f - this.minScale) / num2;
-		this.minTextureScale = new Vector2(-num3, -num4);
+		float textureScaleX = this.items[0].getTextureWeight() * (1f - this.minScale) / viewWidth;
+		float textureScaleY = this.items[0].getTextureHeight() * (1f - this.minScale) / viewHeight;
+		this.minTextureScale = new Vector2(-textureScaleX, -textureScaleY);
 		// Wrap limit of half the list plus one slot each side, e.g. 4 items at 0.3555 give 1.0665.
-		this.boundryForReturn = ((float)this.items.Count * 0.5f + 1f) * this.space;
-		float num5 = -this.space * (float)(this.items.Count / 2);
+		this.boundryForReturn = (this.items.Count * 0.5f + 1f) * this.space;
+		float startPos = -this.space * (float)(this.items.Count / 2);
 		for (int i = 0; i < this.items.Count; i++)
 		{
 			Transform t = this.items[i].transform;
-			this.setItemPos(t, num5 + (float)i * this.space);
+			this.setItemPos(t, startPos + i * this.space);
 			this.updateItemFace(this.items[i]);
 			this.items[i].disableButton();
 		}
@@ -207,16 +207,16 @@ public class UIAlignList : MonoBehaviour
 		{
 			if (Application.platform == RuntimePlatform.Android && Input.touchCount > 0)
 			{
-				Vector2 position = Input.GetTouch(0).position;
-				if (Input.GetTouch(0).phase == TouchPhase.Began && this.isInInputRect(position))
+				Vector2 touchPos = Input.GetTouch(0).position;
+				if (Input.GetTouch(0).phase == TouchPhase.Began && this.isInInputRect(touchPos))
 				{
 					this.setState(UIAlignList.ListState.HAND_HOLD);
 				}
 			}
 			else
 			{
-				Vector2 position2 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-				if (Input.GetMouseButtonDown(0) && this.isInInputRect(position2))
+				Vector2 mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+				if (Input.GetMouseButtonDown(0) && this.isInInputRect(mousePos))
 				{
 					this.setState(UIAlignList.ListState.HAND_HOLD);
 				}
@@ -231,8 +231,8 @@ public class UIAlignList : MonoBehaviour
 				{
 					if (Input.GetTouch(0).phase == TouchPhase.Began)
 					{
-						Vector2 position3 = Input.GetTouch(0).position;
-						if (this.isInInputRect(position3))
+						Vector2 touchPos = Input.GetTouch(0).position;
+						if (this.isInInputRect(touchPos))
 						{
 							this.isTouchEnterInInputRect = true;
 						}
@@ -240,11 +240,11 @@ public class UIAlignList : MonoBehaviour
 						{
 							this.isTouchEnterInInputRect = false;
 						}
-						this.touchStartPos = position3;
+						this.touchStartPos = touchPos;
 					}
 					else if (Input.GetTouch(0).phase == TouchPhase.Moved)
 					{
-						Vector2 position4 = Input.GetTouch(0).position;
+						Vector2 touchPos = Input.GetTouch(0).position;
 						if (this.isTouchEnterInInputRect)
 						{
 							// A drag from rest starts at once unless the centre button is being
@@ -253,7 +253,7 @@ public class UIAlignList : MonoBehaviour
 							{
 								this.setState(UIAlignList.ListState.HAND_HOLD);
 							}
-							else if (Vector2.Distance(this.touchStartPos, position4) > this.minDistanceForTouchBtToMove)
+							else if (Vector2.Distance(this.touchStartPos, touchPos) > this.minDistanceForTouchBtToMove)
 							{
 								// Re-enabling the pressed button drops its pressed state before
 								// the drag disables every item.
@@ -266,8 +266,8 @@ public class UIAlignList : MonoBehaviour
 			}
 			else if (Input.GetMouseButtonDown(0))
 			{
-				Vector2 vector = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-				if (this.isInInputRect(vector))
+				Vector2 mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+				if (this.isInInputRect(mousePos))
 				{
 					this.isTouchEnterInInputRect = true;
 				}
@@ -275,18 +275,18 @@ public class UIAlignList : MonoBehaviour
 				{
 					this.isTouchEnterInInputRect = false;
 				}
-				this.touchStartPos = vector;
+				this.touchStartPos = mousePos;
 			}
 			else if (Input.GetMouseButton(0))
 			{
-				Vector2 position5 = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+				Vector2 mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 				if (this.isTouchEnterInInputRect)
 				{
 					if (!this.getCenterItem().isButtonActived())
 					{
 						this.setState(UIAlignList.ListState.HAND_HOLD);
 					}
-					else if (Vector2.Distance(this.touchStartPos, position5) > this.minDistanceForTouchBtToMove)
+					else if (Vector2.Distance(this.touchStartPos, mousePos) > this.minDistanceForTouchBtToMove)
 					{
 						this.getCenterItem().enableButton();
 						this.setState(UIAlignList.ListState.HAND_HOLD);
@@ -303,19 +303,19 @@ public class UIAlignList : MonoBehaviour
 				}
 				else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Stationary)
 				{
-					Vector2 vector2 = Input.GetTouch(0).position - this.prePos;
+					Vector2 touchDelta = Input.GetTouch(0).position - this.prePos;
 					this.prePos = Input.GetTouch(0).position;
 					if (this.moveType == UIAlignList.MoveType.HORIZONTAL)
 					{
-						float num = vector2.x / (float)Screen.width;
-						this.moveAll(num);
-						this.speedQueue.updateQueue(num / Time.deltaTime);
+						float dragStep = touchDelta.x / Screen.width;
+						this.moveAll(dragStep);
+						this.speedQueue.updateQueue(dragStep / Time.deltaTime);
 					}
 					else
 					{
-						float num2 = vector2.y / (float)Screen.height;
-						this.moveAll(num2);
-						this.speedQueue.updateQueue(num2 / Time.deltaTime);
+						float dragStep = touchDelta.y / Screen.height;
+						this.moveAll(dragStep);
+						this.speedQueue.updateQueue(dragStep / Time.deltaTime);
 					}
 				}
 				else if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
@@ -348,19 +348,19 @@ public class UIAlignList : MonoBehaviour
 				}
 				else if (Input.GetMouseButton(0))
 				{
-					Vector2 vector3 = new Vector2(Input.mousePosition.x, Input.mousePosition.y) - this.prePos;
+					Vector2 mouseDelta = new Vector2(Input.mousePosition.x, Input.mousePosition.y) - this.prePos;
 					this.prePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 					if (this.moveType == UIAlignList.MoveType.HORIZONTAL)
 					{
-						float num3 = vector3.x / (float)Screen.width;
-						this.moveAll(num3);
-						this.speedQueue.updateQueue(num3 / Time.deltaTime);
+						float dragStep = mouseDelta.x / Screen.width;
+						this.moveAll(dragStep);
+						this.speedQueue.updateQueue(dragStep / Time.deltaTime);
 					}
 					else
 					{
-						float num4 = vector3.y / (float)Screen.height;
-						this.moveAll(num4);
-						this.speedQueue.updateQueue(num4 / Time.deltaTime);
+						float dragStep = mouseDelta.y / Screen.height;
+						this.moveAll(dragStep);
+						this.speedQueue.updateQueue(dragStep / Time.deltaTime);
 					}
 				}
 				else if (Input.GetMouseButtonUp(0))
@@ -403,7 +403,7 @@ public class UIAlignList : MonoBehaviour
 			{
 				// Deceleration is applied against speedSign, reducing the speed's magnitude toward
 				// the snap threshold.
-				this.speed -= Time.deltaTime * (this.deceleration * (float)this.speedSign);
+				this.speed -= Time.deltaTime * (this.deceleration * this.speedSign);
 			}
 			else
 			{
@@ -413,49 +413,49 @@ public class UIAlignList : MonoBehaviour
 		}
 		case UIAlignList.ListState.ALIGN_MOVE:
 		{
-			float num5 = this.alignMoveSpeed * Time.deltaTime;
+			float alignStep = this.alignMoveSpeed * Time.deltaTime;
 			if (this.isMovePositiveDirection)
 			{
-				if (this.remainLengthToAlign - num5 < 0f)
+				if (this.remainLengthToAlign - alignStep < 0f)
 				{
 					UIAlignListItem centerItem = this.getCenterItem();
 					if (centerItem == null)
 					{
-						num5 = this.remainLengthToAlign;
+						alignStep = this.remainLengthToAlign;
 					}
 					else
 					{
 						// The last step moves by the centre item's offset magnitude, along the
 						// current direction.
-						num5 = Mathf.Abs(this.getOffsetedPos(centerItem.transform.position));
+						alignStep = Mathf.Abs(this.getOffsetedPos(centerItem.transform.position));
 					}
-					this.moveAll(num5);
+					this.moveAll(alignStep);
 					this.setState(UIAlignList.ListState.STOP);
 				}
 				else
 				{
-					this.remainLengthToAlign -= num5;
-					this.moveAll(num5);
+					this.remainLengthToAlign -= alignStep;
+					this.moveAll(alignStep);
 				}
 			}
-			else if (this.remainLengthToAlign + num5 > 0f)
+			else if (this.remainLengthToAlign + alignStep > 0f)
 			{
-				UIAlignListItem centerItem2 = this.getCenterItem();
-				if (centerItem2 == null)
+				UIAlignListItem centerItem = this.getCenterItem();
+				if (centerItem == null)
 				{
-					num5 = -this.remainLengthToAlign;
+					alignStep = -this.remainLengthToAlign;
 				}
 				else
 				{
-					num5 = Mathf.Abs(this.getOffsetedPos(centerItem2.transform.position));
+					alignStep = Mathf.Abs(this.getOffsetedPos(centerItem.transform.position));
 				}
-				this.moveAll(-num5);
+				this.moveAll(-alignStep);
 				this.setState(UIAlignList.ListState.STOP);
 			}
 			else
 			{
-				this.remainLengthToAlign += num5;
-				this.moveAll(-num5);
+				this.remainLengthToAlign += alignStep;
+				this.moveAll(-alignStep);
 			}
 			break;
 		}
@@ -516,40 +516,40 @@ public class UIAlignList : MonoBehaviour
 		case UIAlignList.ListState.ALIGN_MOVE:
 			if (this.headPos > 0f)
 			{
-				float num = this.headPos % this.space;
-				float num2 = 0.5f;
+				float remainder = this.headPos % this.space;
+				float snapFraction = 0.5f;
 				// After a coasting flick, passing one tenth of a slot is enough to move on to the
 				// next slot; a slow drag needs half.
 				if (this.hasThroughSlowDown)
 				{
-					num2 = 0.1f;
+					snapFraction = 0.1f;
 				}
-				if (num > this.space * num2)
+				if (remainder > this.space * snapFraction)
 				{
-					this.remainLengthToAlign = this.space - num;
+					this.remainLengthToAlign = this.space - remainder;
 				}
 				else
 				{
-					this.remainLengthToAlign = -num;
+					this.remainLengthToAlign = -remainder;
 				}
 			}
 			else
 			{
-				float num3 = this.headPos % this.space;
-				float num4 = 0.5f;
+				float remainder = this.headPos % this.space;
+				float snapFraction = 0.5f;
 				if (this.hasThroughSlowDown)
 				{
-					num4 = 0.1f;
+					snapFraction = 0.1f;
 				}
-				if (num3 < -this.space * num4)
+				if (remainder < -this.space * snapFraction)
 				{
-					// Same as -space - num3: for headPos -0.3 at space 0.3555 this moves -0.0555
+					// Same as -space - remainder: for headPos -0.3 at space 0.3555 this moves -0.0555
 					// to one full slot back.
 					this.remainLengthToAlign = -this.space - this.headPos % this.space;
 				}
 				else
 				{
-					this.remainLengthToAlign = -num3;
+					this.remainLengthToAlign = -remainder;
 				}
 			}
 			if (this.remainLengthToAlign > 0f)
@@ -576,11 +576,11 @@ public class UIAlignList : MonoBehaviour
 			// loop continuous.
 			if (offsetedPos > this.boundryForReturn)
 			{
-				this.moveItem(transform, (float)(-(float)this.items.Count) * this.space);
+				this.moveItem(transform, -(float)this.items.Count * this.space);
 			}
 			else if (offsetedPos < -this.boundryForReturn)
 			{
-				this.moveItem(transform, (float)this.items.Count * this.space);
+				this.moveItem(transform, this.items.Count * this.space);
 			}
 			this.updateItemFace(this.items[i]);
 			// The change is reported with the position measured before any wrap, and only when the
@@ -653,15 +653,15 @@ public class UIAlignList : MonoBehaviour
 			float offsetedPos = this.getOffsetedPos(this.items[i].transform.position);
 			// % keeps the operand's sign, so the remainder lies between -space and space and the
 			// item moves to the nearer grid point.
-			float num = offsetedPos % this.space;
+			float remainder = offsetedPos % this.space;
 			float delta = 0f;
-			if (Mathf.Abs(num) > this.space * 0.5f)
+			if (Mathf.Abs(remainder) > this.space * 0.5f)
 			{
-				delta = Mathf.Sign(num) * (this.space - Mathf.Abs(num));
+				delta = Mathf.Sign(remainder) * (this.space - Mathf.Abs(remainder));
 			}
 			else
 			{
-				delta = -num;
+				delta = -remainder;
 			}
 			this.moveItem(this.items[i].transform, delta);
 			this.updateItemFace(this.items[i]);
@@ -677,24 +677,22 @@ public class UIAlignList : MonoBehaviour
 		// and z scale is forced to zero.
 		item.transform.localScale = new Vector3(scale * this.minTextureScale.x, scale * this.minTextureScale.y, 0f);
 		// Alpha runs from 0.5 at centre to 0.25 one slot away or further.
-		float num = alpha * 0.25f + 0.25f;
-		item.guiTexture.color = new Color(item.guiTexture.color.r, item.guiTexture.color.g, item.guiTexture.color.b, num);
+		float textureAlpha = alpha * 0.25f + 0.25f;
+		item.guiTexture.color = new Color(item.guiTexture.color.r, item.guiTexture.color.g, item.guiTexture.color.b, textureAlpha);
 	}
 
 	private float getScale(float offsetedPos)
 	{
-		float num = 0f;
-		num = Mathf.Abs(offsetedPos) / (this.space * 2f);
-		num = Mathf.Clamp01(num);
-		return num;
+		float scale = Mathf.Abs(offsetedPos) / (this.space * 2f);
+		scale = Mathf.Clamp01(scale);
+		return scale;
 	}
 
 	private float getAlpha(float offsetedPos)
 	{
-		float num = 0f;
-		num = Mathf.Abs(offsetedPos) / this.space;
-		num = Mathf.Clamp01(num);
-		return 1f - num;
+		float distanceRatio = Mathf.Abs(offsetedPos) / this.space;
+		distanceRatio = Mathf.Clamp01(distanceRatio);
+		return 1f - distanceRatio;
 	}
 
 	private void disableItems()
@@ -707,7 +705,7 @@ public class UIAlignList : MonoBehaviour
 
 	private bool isInInputRect(Vector2 touchPos)
 	{
-		Vector2 posRelative = new Vector2(touchPos.x / (float)Screen.width, touchPos.y / (float)Screen.height);
+		Vector2 posRelative = new Vector2(touchPos.x / Screen.width, touchPos.y / Screen.height);
 		return MathHelper.isInRect(this.relativeInputRect, posRelative);
 	}
 }
