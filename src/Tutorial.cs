@@ -156,8 +156,8 @@ public class Tutorial : MonoInstance<Tutorial>, UIBase, UIChangeEvenBase {
             }
             StartUIConfig.startType = StartUIType.MAIN_MENU;
 
-            GameController.nextLevel = 0;
-            Application.LoadLevel(2);
+            GameController.nextLevel = (int)SceneType.START;
+            Application.LoadLevel((int)SceneType.LOADING);
 
             return;
         }

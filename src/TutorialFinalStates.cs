@@ -475,9 +475,9 @@ public class TutorialDestoryState : State<Tutorial>
                     GameData.saveData();
                 }
                 StartUIConfig.startType = StartUIType.MAIN_MENU;
-                GameController.nextLevel = 0;
-                // Loads scene index 2 with the main-menu start type set just before.
-                Application.LoadLevel(2);
+                GameController.nextLevel = (int)SceneType.START;
+                // Loads the loading scene with the main-menu start type set just before.
+                Application.LoadLevel((int)SceneType.LOADING);
             }
             else
             {

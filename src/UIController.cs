@@ -101,7 +101,7 @@ public class UIController : MonoInstance<UIController> {
 				else
 				{
 					curtain.color = new Color(curtain.color.r, curtain.color.g, curtain.color.b, 0.5f);
-					Application.LoadLevel(2);//为什么只能用2而不是Levels.GAME
+					Application.LoadLevel((int)SceneType.LOADING);
 				}
 				return;
 			}

@@ -107,7 +107,7 @@ public class UIMainMenu : MonoBehaviour, UIListEventBase, UIBase {
 			GameData.isInTutorial = true;
 			
 			GameController.gameMode = GameMode.TUTORIAL;
-			MonoInstance<UIController>.instance.fadeToNextScene(1);
+			MonoInstance<UIController>.instance.fadeToNextScene((int)SceneType.GAME);
 		}
 		if(btMoreGames.isClick){
 			btMoreGames.isClick = false;
