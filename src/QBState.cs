@@ -340,8 +340,8 @@ public class QBPassState : State<QBRole>
             // or maximum distance.
             distance = Mathf.Clamp(distance, 5, maxPassDistance);
 
-            // Launch speed for a 45 degree throw: v^2 = d*g/sin(90 deg); the expression reduces to
-            // sqrt(d*g/sqrt(2)), so d = 20, g = 9.81 gives about 11.8.
+            // throwBall launches at v across and 0.707 v up, so the ball lands sqrt(2) v^2 / g away;
+            // the expression reduces to sqrt(d*g/sqrt(2)), so d = 20, g = 9.81 gives about 11.8.
             throwSpeed = Mathf.Sqrt(distance * distance * -Physics.gravity.y / (distance *Mathf.Sqrt(2)/2* 2));
         }
         hasThrowOut = false;
