@@ -1,11 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PreviewLabs;
-using PlayerPrefs1 = PreviewLabs.PlayerPrefs;
+using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
 /// <summary>
 /// Static store for all persisted game state. Each field has a read/save pair keyed by the
-/// constants below. Values live in PlayerPrefs1 until Flush is called, through saveData,
+/// constants below. Values live in PlayerPrefs until Flush is called, through saveData,
 /// saveAllData or clearAllData.
 /// </summary>
 public class GameData
@@ -313,11 +313,11 @@ public class GameData
 	}
 
 	/// <summary>
-	/// Only flushes values already passed to PlayerPrefs1. Call the matching save methods first.
+	/// Only flushes values already passed to PlayerPrefs. Call the matching save methods first.
 	/// </summary>
 	public static void saveData ()
 	{
-		PlayerPrefs1.Flush ();
+		PlayerPrefs.Flush ();
 	}
 	
 	/// <summary>
@@ -329,7 +329,7 @@ public class GameData
 		// userTeam is captured before DeleteAll, because readAllData resets it to the default team
 		// 0.
 		TeamName team = userTeam;
-		PlayerPrefs1.DeleteAll ();
+		PlayerPrefs.DeleteAll ();
 		matchUserTeamList.Clear ();
 		matchOpponentList.Clear ();
 		matchResultList.Clear ();
@@ -348,7 +348,7 @@ public class GameData
 		saveInTutorial ();
 		saveHasStartPlay ();
 		
-		PlayerPrefs1.Flush ();
+		PlayerPrefs.Flush ();
 	}
 
 	public static void saveAllData ()
@@ -380,7 +380,7 @@ public class GameData
 		saveIsFirstKick ();
 		saveIsMultFanEquiped ();
 		saveIsSlowMotionEquiped ();
-		PlayerPrefs1.Flush ();
+		PlayerPrefs.Flush ();
 	}
 	
 	/// <summary>
@@ -428,85 +428,85 @@ public class GameData
 	
 	public static void readUserTeam ()
 	{
-		userTeam = (TeamName)PlayerPrefs1.GetInt (GameData.USER_TEAM_NAME, GameData.USER_TEAM_DEFAULT_VALUE);
+		userTeam = (TeamName)PlayerPrefs.GetInt (GameData.USER_TEAM_NAME, GameData.USER_TEAM_DEFAULT_VALUE);
 	}
 
 	public static void saveUserTeam ()
 	{
-		PlayerPrefs1.SetInt (GameData.USER_TEAM_NAME, (int)userTeam);
+		PlayerPrefs.SetInt (GameData.USER_TEAM_NAME, (int)userTeam);
 	}
 	
 	public static void readChampionshipsSeason ()
 	{
-		championshipsSeason = PlayerPrefs1.GetInt (CHAMPIONSHIPS_SEASON_NAME, CHAMPIONSHIPS_SEASON_DEFAULT_VALUE);
+		championshipsSeason = PlayerPrefs.GetInt (CHAMPIONSHIPS_SEASON_NAME, CHAMPIONSHIPS_SEASON_DEFAULT_VALUE);
 	}
 
 	public static void saveChampionshipsSeason ()
 	{
-		PlayerPrefs1.SetInt (CHAMPIONSHIPS_SEASON_NAME, championshipsSeason);
+		PlayerPrefs.SetInt (CHAMPIONSHIPS_SEASON_NAME, championshipsSeason);
 	}
 	
 	public static void readHasStartChampionships ()
 	{
 		// Booleans are stored as 1 or 0. Only a stored 1 reads as true.
-		hasStartChampionships = PlayerPrefs1.GetInt (HAS_START_CHAMPIONSHIPS_NAME, HAS_START_CHAMPIONSHIPS_DEFAULT_VALUE) == 1;
+		hasStartChampionships = PlayerPrefs.GetInt (HAS_START_CHAMPIONSHIPS_NAME, HAS_START_CHAMPIONSHIPS_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveHasStartChampionships ()
 	{
-		PlayerPrefs1.SetInt (HAS_START_CHAMPIONSHIPS_NAME, hasStartChampionships ? 1 : 0);
+		PlayerPrefs.SetInt (HAS_START_CHAMPIONSHIPS_NAME, hasStartChampionships ? 1 : 0);
 	}
 	
 	public static void readTeamCurrentMatch ()
 	{
 		for (int i = 0; i < 16; i++) {
-			teamCurrentMatchIndexList [i] = PlayerPrefs1.GetInt (TEAM_CURRENT_MATCH_NAME + i, TEAM_CURRENT_MATCH_DEFAULT_VALUE);
+			teamCurrentMatchIndexList [i] = PlayerPrefs.GetInt (TEAM_CURRENT_MATCH_NAME + i, TEAM_CURRENT_MATCH_DEFAULT_VALUE);
 		}
 	}
 
 	public static void saveTeamCurrentMatch ()
 	{
 		for (int i = 0; i < 16; i++) {
-			PlayerPrefs1.SetInt (TEAM_CURRENT_MATCH_NAME + i, teamCurrentMatchIndexList [i]);
+			PlayerPrefs.SetInt (TEAM_CURRENT_MATCH_NAME + i, teamCurrentMatchIndexList [i]);
 		}
 	}
 	
 	public static void readTeamGroupType ()
 	{
 		for (int i = 0; i < 16; i++) {
-			teamGroupTypeList [i] = (GroupType)PlayerPrefs1.GetInt (TEAM_GROUP_TYPE_NAME + i, TEAM_GROUP_TYPE_DEFAULT_VALUE);
+			teamGroupTypeList [i] = (GroupType)PlayerPrefs.GetInt (TEAM_GROUP_TYPE_NAME + i, TEAM_GROUP_TYPE_DEFAULT_VALUE);
 		}
 	}
 
 	public static void saveTeamGroupType ()
 	{
 		for (int i = 0; i < 16; i++) {
-			PlayerPrefs1.SetInt (TEAM_GROUP_TYPE_NAME + i, (int)teamGroupTypeList [i]);
+			PlayerPrefs.SetInt (TEAM_GROUP_TYPE_NAME + i, (int)teamGroupTypeList [i]);
 		}
 	}
 	
 	public static void readTeamGroupRank ()
 	{
 		for (int i = 0; i < 16; i++) {
-			teamGroupRankList [i] = PlayerPrefs1.GetInt (TEAM_GROUP_RANK_NAME + i, TEAM_GROUP_RANK_DEFAULT_VALUE);
+			teamGroupRankList [i] = PlayerPrefs.GetInt (TEAM_GROUP_RANK_NAME + i, TEAM_GROUP_RANK_DEFAULT_VALUE);
 		}
 	}
 	
 	public static void saveTeamGroupRank ()
 	{
 		for (int i = 0; i < 16; i++) {
-			PlayerPrefs1.SetInt (TEAM_GROUP_RANK_NAME + i, teamGroupRankList [i]);
+			PlayerPrefs.SetInt (TEAM_GROUP_RANK_NAME + i, teamGroupRankList [i]);
 		}
 	}
 	
 	public static void readCompletedMatchCount ()
 	{
-		completedMatchCount = PlayerPrefs1.GetInt (COMPLETED_MATCH_COUNT_NAME, COMPLETED_MATCH_COUNT_DEFAULT_VALUE);
+		completedMatchCount = PlayerPrefs.GetInt (COMPLETED_MATCH_COUNT_NAME, COMPLETED_MATCH_COUNT_DEFAULT_VALUE);
 	}
 
 	public static void saveCompletedMatchCount ()
 	{
-		PlayerPrefs1.SetInt (COMPLETED_MATCH_COUNT_NAME, completedMatchCount);
+		PlayerPrefs.SetInt (COMPLETED_MATCH_COUNT_NAME, completedMatchCount);
 	}
 	
 	/// <summary>
@@ -524,22 +524,22 @@ public class GameData
 			// even before they are played.
 			index = index <= 2 ? 2 : index;
 			for (int j = 0; j <= index; j++) {
-				teamsMatchesData [i, j].opponent = (TeamName)PlayerPrefs1.GetInt (MATCH_OPPOENT_NAME + "_" + i + "_" + j, MATCH_OPPOENT_DEFAULT_VALUE);
+				teamsMatchesData [i, j].opponent = (TeamName)PlayerPrefs.GetInt (MATCH_OPPOENT_NAME + "_" + i + "_" + j, MATCH_OPPOENT_DEFAULT_VALUE);
 			}
 
 			for (int j = 0; j <= teamCurrentMatchIndexList [i]; j++) {
-				teamsMatchesData [i, j].matchResult = (MatchReulstType)PlayerPrefs1.GetInt (MATCH_RESULT_NAME + "_" + i + "_" + j, MATCH_RESULT_DEFAULT_VALUE);
+				teamsMatchesData [i, j].matchResult = (MatchReulstType)PlayerPrefs.GetInt (MATCH_RESULT_NAME + "_" + i + "_" + j, MATCH_RESULT_DEFAULT_VALUE);
 				// Slots 3 and above carry horizontal, vertical and pair position types. Earlier
 				// slots never read or write these keys.
 				if (j >= 3) {
-					teamsMatchesData [i, j].horizontalType = (HorizontalPositionType)PlayerPrefs1.GetInt (MATCH_HORIZONTAL_POS_Name + "_" + i + "_" + j, MATCH_HORIZONTAL_POS_DEFAULT_VALUE);
-					teamsMatchesData [i, j].verticalType = (VerticalPositionType)PlayerPrefs1.GetInt (MATCH_VERTICAL_POS_Name + "_" + i + "_" + j, MATCH_VERTICAL_POS_DEFAULT_VALUE);
-					teamsMatchesData [i, j].pairPositionType = (PairPositionType)PlayerPrefs1.GetInt (MATCH_PAIR_POS_Name + "_" + i + "_" + j, MATCH_PAIR_POS_DEFAULT_VALUE);
+					teamsMatchesData [i, j].horizontalType = (HorizontalPositionType)PlayerPrefs.GetInt (MATCH_HORIZONTAL_POS_Name + "_" + i + "_" + j, MATCH_HORIZONTAL_POS_DEFAULT_VALUE);
+					teamsMatchesData [i, j].verticalType = (VerticalPositionType)PlayerPrefs.GetInt (MATCH_VERTICAL_POS_Name + "_" + i + "_" + j, MATCH_VERTICAL_POS_DEFAULT_VALUE);
+					teamsMatchesData [i, j].pairPositionType = (PairPositionType)PlayerPrefs.GetInt (MATCH_PAIR_POS_Name + "_" + i + "_" + j, MATCH_PAIR_POS_DEFAULT_VALUE);
 				}
 				// Keys take the form "<name>_<team>_<slot>", for example "match_my_score_3_1".
 				// saveTeamsMatchesData must build exactly the same strings.
-				int myScore = PlayerPrefs1.GetInt (MATCH_MY_SCORE_Name + "_" + i + "_" + j, MATCH_MY_SCORE_DEFAULT_VALUE);
-				int opponentScore = PlayerPrefs1.GetInt (MATCH_OPPOENT_SCORE_Name + "_" + i + "_" + j, MATCH_OPPONENT_SCORE_DEFAULT_VALUE);
+				int myScore = PlayerPrefs.GetInt (MATCH_MY_SCORE_Name + "_" + i + "_" + j, MATCH_MY_SCORE_DEFAULT_VALUE);
+				int opponentScore = PlayerPrefs.GetInt (MATCH_OPPOENT_SCORE_Name + "_" + i + "_" + j, MATCH_OPPONENT_SCORE_DEFAULT_VALUE);
 				teamsMatchesData [i, j].setScore (myScore, opponentScore);
 			}
 		}
@@ -552,27 +552,27 @@ public class GameData
 	/// </summary>
 	public static void saveTeamsMatchesData ()
 	{
-		PlayerPrefs1.SetInt (HAS_START_CHAMPIONSHIPS_NAME, hasStartChampionships ? 1 : 0);
+		PlayerPrefs.SetInt (HAS_START_CHAMPIONSHIPS_NAME, hasStartChampionships ? 1 : 0);
 		for (int i = 0; i < 16; i++) {
 			int index = teamCurrentMatchIndexList [i];
 			index = index <= 2 ? 2 : index;
 			for (int j = 0; j <= index; j++) {
-				PlayerPrefs1.SetInt (MATCH_OPPOENT_NAME + "_" + i + "_" + j, (int)teamsMatchesData [i, j].opponent);
+				PlayerPrefs.SetInt (MATCH_OPPOENT_NAME + "_" + i + "_" + j, (int)teamsMatchesData [i, j].opponent);
 			}
 			
 			for (int j = 0; j <= teamCurrentMatchIndexList [i]; j++) {
-				PlayerPrefs1.SetInt (MATCH_RESULT_NAME + "_" + i + "_" + j, (int)teamsMatchesData [i, j].matchResult);
+				PlayerPrefs.SetInt (MATCH_RESULT_NAME + "_" + i + "_" + j, (int)teamsMatchesData [i, j].matchResult);
 				if (j >= 3) {
-					PlayerPrefs1.SetInt (MATCH_HORIZONTAL_POS_Name + "_" + i + "_" + j, (int)teamsMatchesData [i, j].horizontalType);
-					PlayerPrefs1.SetInt (MATCH_VERTICAL_POS_Name + "_" + i + "_" + j, (int)teamsMatchesData [i, j].verticalType);
-					PlayerPrefs1.SetInt (MATCH_PAIR_POS_Name + "_" + i + "_" + j, (int)teamsMatchesData [i, j].pairPositionType);
+					PlayerPrefs.SetInt (MATCH_HORIZONTAL_POS_Name + "_" + i + "_" + j, (int)teamsMatchesData [i, j].horizontalType);
+					PlayerPrefs.SetInt (MATCH_VERTICAL_POS_Name + "_" + i + "_" + j, (int)teamsMatchesData [i, j].verticalType);
+					PlayerPrefs.SetInt (MATCH_PAIR_POS_Name + "_" + i + "_" + j, (int)teamsMatchesData [i, j].pairPositionType);
 				}
 				// Literal prefixes are used here. They match MATCH_MY_SCORE_Name and
 				// MATCH_OPPOENT_SCORE_Name, so renaming either constant would split the read and
 				// save keys. score.x is the player's score and score.y the opponent's, each
 				// rounded to an int. For example, 20.6 is stored as 21.
-				PlayerPrefs1.SetInt ("match_my_score" + "_" + i + "_" + j, Mathf.RoundToInt (teamsMatchesData [i, j].score.x));
-				PlayerPrefs1.SetInt ("match_opponent_score" + "_" + i + "_" + j, Mathf.RoundToInt (teamsMatchesData [i, j].score.y));
+				PlayerPrefs.SetInt ("match_my_score" + "_" + i + "_" + j, Mathf.RoundToInt (teamsMatchesData [i, j].score.x));
+				PlayerPrefs.SetInt ("match_opponent_score" + "_" + i + "_" + j, Mathf.RoundToInt (teamsMatchesData [i, j].score.y));
 			}
 
 		}
@@ -580,139 +580,139 @@ public class GameData
 	
 	public static void readMusicOn ()
 	{
-		isMusicOn = PlayerPrefs1.GetInt (MUSIC_ON_NAME, MUSIC_ON_DEFAULT_VALUE) == 1;
+		isMusicOn = PlayerPrefs.GetInt (MUSIC_ON_NAME, MUSIC_ON_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveMusicOn ()
 	{
-		PlayerPrefs1.SetInt (MUSIC_ON_NAME, isMusicOn ? 1 : 0);
+		PlayerPrefs.SetInt (MUSIC_ON_NAME, isMusicOn ? 1 : 0);
 	}
 
 	public static void readSoundEffectOn ()
 	{
-		isSoundEffectOn = PlayerPrefs1.GetInt (SOUND_EFFECT_ON_NAME, SOUND_EFFECT_ON_DEFAULT_VALUE) == 1;
+		isSoundEffectOn = PlayerPrefs.GetInt (SOUND_EFFECT_ON_NAME, SOUND_EFFECT_ON_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveSoundEffectOn ()
 	{
-		PlayerPrefs1.SetInt (SOUND_EFFECT_ON_NAME, isSoundEffectOn ? 1 : 0);
+		PlayerPrefs.SetInt (SOUND_EFFECT_ON_NAME, isSoundEffectOn ? 1 : 0);
 	}
 	
 	public static void readInTutorial ()
 	{
-		isInTutorial = PlayerPrefs1.GetInt (IN_TUTORIAL_NAME, IN_TUTORIAL_DEFAULT_VALUE) == 1;
+		isInTutorial = PlayerPrefs.GetInt (IN_TUTORIAL_NAME, IN_TUTORIAL_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveInTutorial ()
 	{
-		PlayerPrefs1.SetInt (IN_TUTORIAL_NAME, isInTutorial ? 1 : 0);
+		PlayerPrefs.SetInt (IN_TUTORIAL_NAME, isInTutorial ? 1 : 0);
 	}
 	
 	public static void readHasStartPlay ()
 	{
-		hasStartPlay = PlayerPrefs1.GetInt (HAS_START_PLAY_NAME, HAS_START_PLAY_DEFAULT_VALUE) == 1;
+		hasStartPlay = PlayerPrefs.GetInt (HAS_START_PLAY_NAME, HAS_START_PLAY_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveHasStartPlay ()
 	{
-		PlayerPrefs1.SetInt (HAS_START_PLAY_NAME, hasStartPlay ? 1 : 0);
+		PlayerPrefs.SetInt (HAS_START_PLAY_NAME, hasStartPlay ? 1 : 0);
 	}
 	
 	public static void readIsFirstRun ()
 	{
-		isFirstRun = PlayerPrefs1.GetInt (IS_FIRST_RUN_NAME, IS_FIRST_RUN_DEFAULT_VALUE) == 1;
+		isFirstRun = PlayerPrefs.GetInt (IS_FIRST_RUN_NAME, IS_FIRST_RUN_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveIsFirstRun ()
 	{
-		PlayerPrefs1.SetInt (IS_FIRST_RUN_NAME, isFirstRun ? 1 : 0);
+		PlayerPrefs.SetInt (IS_FIRST_RUN_NAME, isFirstRun ? 1 : 0);
 	}
 
 	public static void readIsFirstJuke ()
 	{
-		isFirstJuke = PlayerPrefs1.GetInt (IS_FIRST_JUKE_NAME, IS_FIRST_JUKE_DEFAULT_VALUE) == 1;
+		isFirstJuke = PlayerPrefs.GetInt (IS_FIRST_JUKE_NAME, IS_FIRST_JUKE_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveIsFirstJuke ()
 	{
-		PlayerPrefs1.SetInt (IS_FIRST_JUKE_NAME, isFirstJuke ? 1 : 0);
+		PlayerPrefs.SetInt (IS_FIRST_JUKE_NAME, isFirstJuke ? 1 : 0);
 	}
 
 	
 	public static void readIsFirstPass ()
 	{
-		isFirstPass = PlayerPrefs1.GetInt (IS_FIRST_PASS_NAME, IS_FIRST_PASS_DEFAULT_VALUE) == 1;
+		isFirstPass = PlayerPrefs.GetInt (IS_FIRST_PASS_NAME, IS_FIRST_PASS_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveIsFirstPass ()
 	{
-		PlayerPrefs1.SetInt (IS_FIRST_PASS_NAME, isFirstPass ? 1 : 0);
+		PlayerPrefs.SetInt (IS_FIRST_PASS_NAME, isFirstPass ? 1 : 0);
 	}
 	
 	public static void readIsFirstKick ()
 	{
-		isFirstKick = PlayerPrefs1.GetInt (IS_FIRST_KICK_NAME, IS_FIRST_KICK_DEFUALT_VALUE) == 1;
+		isFirstKick = PlayerPrefs.GetInt (IS_FIRST_KICK_NAME, IS_FIRST_KICK_DEFUALT_VALUE) == 1;
 	}
 	
 	public static void saveIsFirstKick ()
 	{
-		PlayerPrefs1.SetInt (IS_FIRST_KICK_NAME, isFirstKick ? 1 : 0);
+		PlayerPrefs.SetInt (IS_FIRST_KICK_NAME, isFirstKick ? 1 : 0);
 	}
 	
 	public static void readIsMultFanEquiped ()
 	{
-		isMultFanEquiped = PlayerPrefs1.GetInt (IS_MULT_FAN_EQUIPED_NAME, IS_MULT_FAN_EQUIPED_DEFAULT_VALUE) == 1;
+		isMultFanEquiped = PlayerPrefs.GetInt (IS_MULT_FAN_EQUIPED_NAME, IS_MULT_FAN_EQUIPED_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveIsMultFanEquiped ()
 	{
-		PlayerPrefs1.SetInt (IS_MULT_FAN_EQUIPED_NAME, isMultFanEquiped ? 1 : 0);
+		PlayerPrefs.SetInt (IS_MULT_FAN_EQUIPED_NAME, isMultFanEquiped ? 1 : 0);
 	}
 	
 	public static void readIsSlowMotionEquiped ()
 	{
-		isSlowMotionEquiped = PlayerPrefs1.GetInt (IS_SLOW_MOTION_EQUIPED_NAME, IS_SLOW_MOTION_EQUIPED_DEFAULT_VALUE) == 1;
+		isSlowMotionEquiped = PlayerPrefs.GetInt (IS_SLOW_MOTION_EQUIPED_NAME, IS_SLOW_MOTION_EQUIPED_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveIsSlowMotionEquiped ()
 	{
-		PlayerPrefs1.SetInt (IS_SLOW_MOTION_EQUIPED_NAME, isSlowMotionEquiped ? 1 : 0);
+		PlayerPrefs.SetInt (IS_SLOW_MOTION_EQUIPED_NAME, isSlowMotionEquiped ? 1 : 0);
 	}
 	public static void readHasSelectTeam ()
 	{
-		hasSelectTeam = PlayerPrefs1.GetInt (HAS_SELECT_TEAM_NAME, HAS_SELECT_TEAM_DEFAULT_VALUE) == 1;
+		hasSelectTeam = PlayerPrefs.GetInt (HAS_SELECT_TEAM_NAME, HAS_SELECT_TEAM_DEFAULT_VALUE) == 1;
 	}
 	
 	public static void saveHasSelectTeam ()
 	{
-		PlayerPrefs1.SetInt (HAS_SELECT_TEAM_NAME, hasSelectTeam ? 1 : 0);
+		PlayerPrefs.SetInt (HAS_SELECT_TEAM_NAME, hasSelectTeam ? 1 : 0);
 	}
 	
 	public static void readItemsCount ()
 	{
 		for (int i = 0; i < 2; i++) {
-			itemCountList [i] = PlayerPrefs1.GetInt (ITEM_COUNT_NAME + i, ITEM_COUNT_DEFAULT_VALUE);
+			itemCountList [i] = PlayerPrefs.GetInt (ITEM_COUNT_NAME + i, ITEM_COUNT_DEFAULT_VALUE);
 		}
 	}
 	
 	public static void saveItemsCount ()
 	{
 		for (int i = 0; i < 2; i++) {
-			PlayerPrefs1.SetInt (ITEM_COUNT_NAME + i, itemCountList [i]);
+			PlayerPrefs.SetInt (ITEM_COUNT_NAME + i, itemCountList [i]);
 		}
 	}
 	
 	public static void readUpgradeLevels ()
 	{
 		for (int i = 0; i < 6; i++) {
-			skillLevelList [i] = (UpgradeLevel)PlayerPrefs1.GetInt (UPGRADE_LEVEL_NAME + i, UPGRADE_LEVEL_DEFAULT_VALUE);
+			skillLevelList [i] = (UpgradeLevel)PlayerPrefs.GetInt (UPGRADE_LEVEL_NAME + i, UPGRADE_LEVEL_DEFAULT_VALUE);
 		}
 	}
 	
 	public static void saveUpgradeLevels ()
 	{
 		for (int i = 0; i < 6; i++) {
-			PlayerPrefs1.SetInt (UPGRADE_LEVEL_NAME + i, (int)skillLevelList [i]);
+			PlayerPrefs.SetInt (UPGRADE_LEVEL_NAME + i, (int)skillLevelList [i]);
 		}
 	}
 
@@ -724,10 +724,10 @@ public class GameData
 	public static void readStatMatchDatas ()
 	{
 		for (int i = 0; i < MAX_SAVED_MATCH; i++) {
-			int userTeem = PlayerPrefs1.GetInt (STAT_MATHC_USER_TEAM_NAME + i, STAT_MATHC_USER_TEAM_DEFAULT_VALUE);
-			int opponent = PlayerPrefs1.GetInt (STAT_MATCH_OPPONENT_NAME + i, STAT_MATCH_OPPONENT_DEFAULT_VALUE);
-			string result = PlayerPrefs1.GetString (STAT_MATCH_RESULT_NAME + i, STAT_MATCH_RESULT_DEFAULT_VALUE);
-			int season = PlayerPrefs1.GetInt (STAT_MATCH_SEASON_NAME + i, STAT_MATCH_SEASON_DEFAULT_VALUE);
+			int userTeem = PlayerPrefs.GetInt (STAT_MATHC_USER_TEAM_NAME + i, STAT_MATHC_USER_TEAM_DEFAULT_VALUE);
+			int opponent = PlayerPrefs.GetInt (STAT_MATCH_OPPONENT_NAME + i, STAT_MATCH_OPPONENT_DEFAULT_VALUE);
+			string result = PlayerPrefs.GetString (STAT_MATCH_RESULT_NAME + i, STAT_MATCH_RESULT_DEFAULT_VALUE);
+			int season = PlayerPrefs.GetInt (STAT_MATCH_SEASON_NAME + i, STAT_MATCH_SEASON_DEFAULT_VALUE);
 			// An opponent of -1 marks an unused slot. The other three values of that slot are
 			// ignored.
 			if (opponent != -1) {
@@ -746,10 +746,10 @@ public class GameData
 	public static void saveStatMatchDatas ()
 	{
 		for (int i = 0; i < matchOpponentList.Count; i++) {
-			PlayerPrefs1.SetInt (STAT_MATHC_USER_TEAM_NAME + i, matchUserTeamList [i]);
-			PlayerPrefs1.SetInt (STAT_MATCH_OPPONENT_NAME + i, matchOpponentList [i]);
-			PlayerPrefs1.SetString (STAT_MATCH_RESULT_NAME + i, matchResultList [i]);
-			PlayerPrefs1.SetInt (STAT_MATCH_SEASON_NAME + i, matchSeasonList [i]);
+			PlayerPrefs.SetInt (STAT_MATHC_USER_TEAM_NAME + i, matchUserTeamList [i]);
+			PlayerPrefs.SetInt (STAT_MATCH_OPPONENT_NAME + i, matchOpponentList [i]);
+			PlayerPrefs.SetString (STAT_MATCH_RESULT_NAME + i, matchResultList [i]);
+			PlayerPrefs.SetInt (STAT_MATCH_SEASON_NAME + i, matchSeasonList [i]);
 		}
 	}
 
@@ -759,7 +759,7 @@ public class GameData
 	public static bool[] readAchivements ()
 	{
 		for (int i = 0; i < GameData.ACHIVEMENT_TYPE_COUNT; i++) {
-			achivements [i] = PlayerPrefs1.GetInt (ACHIVEMENT_NAME + i, 0) == 1 ? true : false;
+			achivements [i] = PlayerPrefs.GetInt (ACHIVEMENT_NAME + i, 0) == 1 ? true : false;
 		}
 		return GameData.achivements;
 	}
@@ -767,7 +767,7 @@ public class GameData
 	public static bool saveAchivements ()
 	{
 		for (int i = 0; i < GameData.ACHIVEMENT_TYPE_COUNT; i++) {
-			PlayerPrefs1.SetInt (ACHIVEMENT_NAME + i, GameData.achivements [i] ? 1 : 0);
+			PlayerPrefs.SetInt (ACHIVEMENT_NAME + i, GameData.achivements [i] ? 1 : 0);
 		}
 		return true;
 	}
@@ -788,7 +788,7 @@ public class GameData
 	public static bool saveAchivement (int index)
 	{
 		if (index < GameData.ACHIVEMENT_TYPE_COUNT) {
-			PlayerPrefs1.SetInt (ACHIVEMENT_NAME + index, GameData.achivements [index] ? 1 : 0);
+			PlayerPrefs.SetInt (ACHIVEMENT_NAME + index, GameData.achivements [index] ? 1 : 0);
 			return true;
 		} else {
 			return false;
@@ -798,14 +798,14 @@ public class GameData
 	public static void readStatistics ()
 	{
 		for (int i = 0; i < GameData.STATISTICS_TYPE_COUNT; i++) {
-			statistics [i] = PlayerPrefs1.GetInt (STATISTICS_NAME + i, 0);
+			statistics [i] = PlayerPrefs.GetInt (STATISTICS_NAME + i, 0);
 		}
 	}
 
 	public static void saveStatistics ()
 	{
 		for (int i = 0; i < GameData.STATISTICS_TYPE_COUNT; i++) {
-			PlayerPrefs1.SetInt (STATISTICS_NAME + i, statistics [i]);
+			PlayerPrefs.SetInt (STATISTICS_NAME + i, statistics [i]);
 		}
 	}
 	
@@ -815,27 +815,27 @@ public class GameData
 	/// </summary>
 	public static void readProgress ()
 	{
-		hasSavedProgress = PlayerPrefs1.GetInt (HAS_SAVED_PROGRESS_NAME, 0) == 1;
+		hasSavedProgress = PlayerPrefs.GetInt (HAS_SAVED_PROGRESS_NAME, 0) == 1;
 		if (hasSavedProgress) {
-			isGuessCoinQuit = PlayerPrefs1.GetInt (IS_GUESS_COIN_QUIT_NAME, IS_GUESS_COIN_QUIT_DEFAULT_VALUE) == 1;
-			guessCoinResult = PlayerPrefs1.GetInt (GUESS_COIN_RESULT_NAME, GUESS_COIN_RESULT_DEFAULT_VALUE) == 1;
-			isOpponentSelectOffensive = PlayerPrefs1.GetInt (IS_OPPONENT_SELECT_OFFENSIVE_NAME, IS_OPPONENT_SELECT_OFFENSIVE_DEFAULT_VALUE) == 1;
-			currentTime = PlayerPrefs1.GetInt (CURRENT_TIME_NAME, CURRENT_TIME_DEFAULT_VALUE);
-			userScore = PlayerPrefs1.GetInt (USER_SCORE_NAME, USER_SCORE_DEFAULT_VALUE);
-			opponentScore = PlayerPrefs1.GetInt (OPPONENT_SCORE_NAME, OPPONENT_SCORE_DEFAULT_VALUE);
-			isUserOffensive = PlayerPrefs1.GetInt (IS_USER_OFFENSIVE_NAME, IS_USER_OFFENSIVE_DEFAULT_VALUE) == 1;
-			downCount = PlayerPrefs1.GetInt (DOWN_COUNT_NAME, DOWN_COUNT_DEFAULT_VALUE);
-			scrimmageLine = PlayerPrefs1.GetInt (SCRIMMAGE_LINE_NAME, SCRIMMAGE_LINE_DEFAULT_VALUE);
-			targetLine = PlayerPrefs1.GetInt (TARGET_LINE_NAME, TARGET_LINE_DEFAULT_VALUE);
-			currentGameStep = PlayerPrefs1.GetInt (CURRENT_GAME_STEP_NAME, CURRENT_GAME_STEP_DEFAULT_VALUE);
-			userRunYards = PlayerPrefs1.GetInt (USER_RUN_YARDS_NAME, USER_RUN_YARDS_DEFAULT_VALUE);
-			userPassYards = PlayerPrefs1.GetInt (USER_PASS_YARDS_NAME, USER_PASS_YARDS_DEFAULT_VALUE);
-			user1stCount = PlayerPrefs1.GetInt (USER_1ST_COUNT_NAME, USER_1ST_COUNT_DEFAULT_VALUE);
-			userPerfectCount = PlayerPrefs1.GetInt (USER_PERFECT_COUNT_NAME, USER_PERFECT_COUNT_DEFAULT_VALUE);
-			opponentRunYards = PlayerPrefs1.GetInt (OPPONENT_RUN_YARDS_NAME, OPPONENT_RUN_YARDS_DEFAULT_VALUE);
-			opponentPassYards = PlayerPrefs1.GetInt (OPPONENT_PASS_YARDS_NAME, OPPONENT_PASS_YARDS_DEFAULT_VALUE);
-			opponent1stCount = PlayerPrefs1.GetInt (OPPONENT_1ST_COUNT_NAME, OPPONENT_1ST_COUNT_DEFAULT_VALUE);
-			opponentPerfectCount = PlayerPrefs1.GetInt (OPPONENT_PERFECT_COUNT_NAME, OPPONENT_PERFECT_COUNT_DEFAULT_VALUE);
+			isGuessCoinQuit = PlayerPrefs.GetInt (IS_GUESS_COIN_QUIT_NAME, IS_GUESS_COIN_QUIT_DEFAULT_VALUE) == 1;
+			guessCoinResult = PlayerPrefs.GetInt (GUESS_COIN_RESULT_NAME, GUESS_COIN_RESULT_DEFAULT_VALUE) == 1;
+			isOpponentSelectOffensive = PlayerPrefs.GetInt (IS_OPPONENT_SELECT_OFFENSIVE_NAME, IS_OPPONENT_SELECT_OFFENSIVE_DEFAULT_VALUE) == 1;
+			currentTime = PlayerPrefs.GetInt (CURRENT_TIME_NAME, CURRENT_TIME_DEFAULT_VALUE);
+			userScore = PlayerPrefs.GetInt (USER_SCORE_NAME, USER_SCORE_DEFAULT_VALUE);
+			opponentScore = PlayerPrefs.GetInt (OPPONENT_SCORE_NAME, OPPONENT_SCORE_DEFAULT_VALUE);
+			isUserOffensive = PlayerPrefs.GetInt (IS_USER_OFFENSIVE_NAME, IS_USER_OFFENSIVE_DEFAULT_VALUE) == 1;
+			downCount = PlayerPrefs.GetInt (DOWN_COUNT_NAME, DOWN_COUNT_DEFAULT_VALUE);
+			scrimmageLine = PlayerPrefs.GetInt (SCRIMMAGE_LINE_NAME, SCRIMMAGE_LINE_DEFAULT_VALUE);
+			targetLine = PlayerPrefs.GetInt (TARGET_LINE_NAME, TARGET_LINE_DEFAULT_VALUE);
+			currentGameStep = PlayerPrefs.GetInt (CURRENT_GAME_STEP_NAME, CURRENT_GAME_STEP_DEFAULT_VALUE);
+			userRunYards = PlayerPrefs.GetInt (USER_RUN_YARDS_NAME, USER_RUN_YARDS_DEFAULT_VALUE);
+			userPassYards = PlayerPrefs.GetInt (USER_PASS_YARDS_NAME, USER_PASS_YARDS_DEFAULT_VALUE);
+			user1stCount = PlayerPrefs.GetInt (USER_1ST_COUNT_NAME, USER_1ST_COUNT_DEFAULT_VALUE);
+			userPerfectCount = PlayerPrefs.GetInt (USER_PERFECT_COUNT_NAME, USER_PERFECT_COUNT_DEFAULT_VALUE);
+			opponentRunYards = PlayerPrefs.GetInt (OPPONENT_RUN_YARDS_NAME, OPPONENT_RUN_YARDS_DEFAULT_VALUE);
+			opponentPassYards = PlayerPrefs.GetInt (OPPONENT_PASS_YARDS_NAME, OPPONENT_PASS_YARDS_DEFAULT_VALUE);
+			opponent1stCount = PlayerPrefs.GetInt (OPPONENT_1ST_COUNT_NAME, OPPONENT_1ST_COUNT_DEFAULT_VALUE);
+			opponentPerfectCount = PlayerPrefs.GetInt (OPPONENT_PERFECT_COUNT_NAME, OPPONENT_PERFECT_COUNT_DEFAULT_VALUE);
 		}
 	}
 
@@ -845,27 +845,27 @@ public class GameData
 	/// </summary>
 	public static void saveProgress ()
 	{
-		PlayerPrefs1.SetInt (HAS_SAVED_PROGRESS_NAME, hasSavedProgress ? 1 : 0);
+		PlayerPrefs.SetInt (HAS_SAVED_PROGRESS_NAME, hasSavedProgress ? 1 : 0);
 		if (hasSavedProgress) {
-			PlayerPrefs1.SetInt (IS_GUESS_COIN_QUIT_NAME, isGuessCoinQuit ? 1 : 0);
-			PlayerPrefs1.SetInt (GUESS_COIN_RESULT_NAME, guessCoinResult ? 1 : 0);
-			PlayerPrefs1.SetInt (IS_OPPONENT_SELECT_OFFENSIVE_NAME, isOpponentSelectOffensive ? 1 : 0);
-			PlayerPrefs1.SetInt (CURRENT_TIME_NAME, currentTime);
-			PlayerPrefs1.SetInt (USER_SCORE_NAME, userScore);
-			PlayerPrefs1.SetInt (OPPONENT_SCORE_NAME, opponentScore);
-			PlayerPrefs1.SetInt (IS_USER_OFFENSIVE_NAME, isUserOffensive ? 1 : 0);
-			PlayerPrefs1.SetInt (DOWN_COUNT_NAME, downCount);
-			PlayerPrefs1.SetInt (SCRIMMAGE_LINE_NAME, scrimmageLine);
-			PlayerPrefs1.SetInt (TARGET_LINE_NAME, targetLine);
-			PlayerPrefs1.SetInt (CURRENT_GAME_STEP_NAME, currentGameStep);
-			PlayerPrefs1.SetInt (USER_RUN_YARDS_NAME, userRunYards);
-			PlayerPrefs1.SetInt (USER_PASS_YARDS_NAME, userPassYards);
-			PlayerPrefs1.SetInt (USER_1ST_COUNT_NAME, user1stCount);
-			PlayerPrefs1.SetInt (USER_PERFECT_COUNT_NAME, userPerfectCount);
-			PlayerPrefs1.SetInt (OPPONENT_RUN_YARDS_NAME, opponentRunYards);
-			PlayerPrefs1.SetInt (OPPONENT_PASS_YARDS_NAME, opponentPassYards);
-			PlayerPrefs1.SetInt (OPPONENT_1ST_COUNT_NAME, opponent1stCount);
-			PlayerPrefs1.SetInt (OPPONENT_PERFECT_COUNT_NAME, opponentPerfectCount);
+			PlayerPrefs.SetInt (IS_GUESS_COIN_QUIT_NAME, isGuessCoinQuit ? 1 : 0);
+			PlayerPrefs.SetInt (GUESS_COIN_RESULT_NAME, guessCoinResult ? 1 : 0);
+			PlayerPrefs.SetInt (IS_OPPONENT_SELECT_OFFENSIVE_NAME, isOpponentSelectOffensive ? 1 : 0);
+			PlayerPrefs.SetInt (CURRENT_TIME_NAME, currentTime);
+			PlayerPrefs.SetInt (USER_SCORE_NAME, userScore);
+			PlayerPrefs.SetInt (OPPONENT_SCORE_NAME, opponentScore);
+			PlayerPrefs.SetInt (IS_USER_OFFENSIVE_NAME, isUserOffensive ? 1 : 0);
+			PlayerPrefs.SetInt (DOWN_COUNT_NAME, downCount);
+			PlayerPrefs.SetInt (SCRIMMAGE_LINE_NAME, scrimmageLine);
+			PlayerPrefs.SetInt (TARGET_LINE_NAME, targetLine);
+			PlayerPrefs.SetInt (CURRENT_GAME_STEP_NAME, currentGameStep);
+			PlayerPrefs.SetInt (USER_RUN_YARDS_NAME, userRunYards);
+			PlayerPrefs.SetInt (USER_PASS_YARDS_NAME, userPassYards);
+			PlayerPrefs.SetInt (USER_1ST_COUNT_NAME, user1stCount);
+			PlayerPrefs.SetInt (USER_PERFECT_COUNT_NAME, userPerfectCount);
+			PlayerPrefs.SetInt (OPPONENT_RUN_YARDS_NAME, opponentRunYards);
+			PlayerPrefs.SetInt (OPPONENT_PASS_YARDS_NAME, opponentPassYards);
+			PlayerPrefs.SetInt (OPPONENT_1ST_COUNT_NAME, opponent1stCount);
+			PlayerPrefs.SetInt (OPPONENT_PERFECT_COUNT_NAME, opponentPerfectCount);
 		}
 	}
 	
@@ -878,7 +878,7 @@ public class GameData
 	/// Returns true when the key has never been stored, because the default is 1.
 	/// </summary>
 	public static bool ReadShouldShowRating() {
-		return PlayerPrefs1.GetInt(SHOULD_SHOW_RATING_NAME,SHOULD_SHOW_RATING_VALUE) == 1;
+		return PlayerPrefs.GetInt(SHOULD_SHOW_RATING_NAME,SHOULD_SHOW_RATING_VALUE) == 1;
 	}
 	
 	/// <summary>
@@ -887,11 +887,11 @@ public class GameData
 	/// </summary>
 	public static void SaveShouldShowRating(bool isFirstTime) {
 		if (isFirstTime) {
-			PlayerPrefs1.SetInt(SHOULD_SHOW_RATING_NAME,1);
+			PlayerPrefs.SetInt(SHOULD_SHOW_RATING_NAME,1);
 			
 		}else {
 			
-			PlayerPrefs1.SetInt(SHOULD_SHOW_RATING_NAME,0);
+			PlayerPrefs.SetInt(SHOULD_SHOW_RATING_NAME,0);
 			
 		}
 	}
