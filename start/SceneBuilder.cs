@@ -153,6 +153,9 @@ public static class SceneBuilder
 		Many(stadium.uiSetFormation, "txtDescribeList", 3); // run, pass, kick
 		Animated(stadium.uiPlaying, "btTackle", "btJukeLeft", "btJukeRight", "btSpinLeft", "btSpinRight");
 		Animated(stadium.uiSnap, "btChangeLeft", "btChangeRight");
+		// Taps on the formation arrows don't snap (UISnap.isInputRect): their rectangles as screen fractions.
+		stadium.uiSnap.excludeRectForTouchContinue_left = ScreenFraction(stadium.uiSnap.btChangeLeft);
+		stadium.uiSnap.excludeRectForTouchContinue_right = ScreenFraction(stadium.uiSnap.btChangeRight);
 
 		// The field: Player's in/out rectangles lie one unit either side of the boundary lines;
 		// the goal lines are 50 yards from midfield (TOTAL_YARD_DOWN), the end zones reach the end lines.
@@ -386,9 +389,14 @@ public static class SceneBuilder
 		NoPlayers(tutorial); // it takes the stadium's players
 		tutorial.gameObject.AddComponent<Animation>();
 		// Taps on the skip button are not tutorial taps (Tutorial.isInInputRect): its rectangle as screen fractions.
-		Rect skip = tutorial.btSkip.guiTexture.GetScreenRect();
-		tutorial.skipButtonRect = new Rect(skip.x / Screen.width, skip.y / Screen.height, skip.width / Screen.width, skip.height / Screen.height);
+		tutorial.skipButtonRect = ScreenFraction(tutorial.btSkip);
 		playerPrefab = PlayerPrefab();
+	}
+
+	static Rect ScreenFraction(Component button)
+	{
+		Rect r = button.guiTexture.GetScreenRect();
+		return new Rect(r.x / Screen.width, r.y / Screen.height, r.width / Screen.width, r.height / Screen.height);
 	}
 
 	static T Prefab<T>() where T : Component
