@@ -518,7 +518,7 @@ public class FormationController
 	public static string[] run3_roleType_offensive = new string[]{"R", "RB", "TE", "SR", "R", "R"};
 	public static string[] run3_roleType_defensive = new string[]{"T", "LB", "LB", "ZD", "LB", "T"};
 	public static int[] run3_TargetIndexList_offensive = new int[]{0, -1, 2, -1, 4, 5};
-	public static int[] run3_TargetIndexList_defensive = new int[]{2, 2, 2, 2, 2, 2};
+	public static int[] run3_TargetIndexList_defensive = new int[]{1, 1, 1, 1, 1, 1};
 	public static int[] run3_readyIdleType_offensive = new int[]{1, 1, 3, 0, 1, 1};
 	public static int[] run3_readyIdleType_defensive = new int[]{1, 1, 1, 1, 1, 1};
 	public static Vector2[] run3_posList_offensive = new Vector2[] 

@@ -64,6 +64,11 @@ public class MatchTests
 		float line = stadium.scrimmageLine, yards = stadium.blueTeam.runMeters;
 		Assert.Contains("[screen] UISnap", run.Run("tap btRun/btMain", "wait 2"));
 		Assert.Equal(OffensiveType.RUN, stadium.offensiveType);
+		for (int n = 0; n < 5; n++) // each run formation, by the formation arrow: every defender is set on the ball carrier
+		{
+			Assert.All(stadium.redTeam.formation.targetIndexList, t => Assert.Equal(stadium.blueTeam.formation.userIndex, t));
+			run.Run("tap btChangeRight", "wait 0.1");
+		}
 		run.Run("click 480 320", "wait 1.7"); // the snap; the back takes the hand-off and becomes the user's runner
 		Player runner = stadium.blueTeam.userCtrl;
 		UserRole role = (UserRole)runner.currentRole;
