@@ -64,7 +64,7 @@ public class MatchTests
 		float line = stadium.scrimmageLine, yards = stadium.blueTeam.runMeters;
 		Assert.Contains("[screen] UISnap", run.Run("tap btRun/btMain", "wait 2"));
 		Assert.Equal(OffensiveType.RUN, stadium.offensiveType);
-		for (int n = 0; n < 5; n++) // each run formation, by the formation arrow: every defender is set on the ball carrier
+		for (int n = 0; n < FormationController.FORMATION_COUNT_RUN; n++) // each run formation, by the formation arrow: every defender is set on the ball carrier
 		{
 			Assert.All(stadium.redTeam.formation.targetIndexList, t => Assert.Equal(stadium.blueTeam.formation.userIndex, t));
 			run.Run("tap btChangeRight", "wait 0.1");
